@@ -1,0 +1,29 @@
+using Android.App;
+using Android.Content;
+using GestAIDMobile;
+using GestAIDMobile.Droid;
+using Xamarin.Forms;
+
+namespace GestAIDMobile.Droid
+{
+    public class NativePages : INativePages
+    {
+        public NativePages()
+        {
+        }
+
+        /// <summary>
+        /// Opens the Intune Company Portal app through its launch intent from the package manager.
+        /// </summary>
+        public void StartAc()
+        {
+            Intent launchIntent = Android.App.Application.Context.PackageManager.GetLaunchIntentForPackage("com.microsoft.windowsintune.companyportal");
+
+            Forms.Context.StartActivity(launchIntent);
+        }
+
+        public void StartActivityInAndroid()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+#pragma warning disable 1591
+
+namespace GestAIDMobile.Droid {
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
+	public partial class Resource {
+		static Resource() {
+			Android.Runtime.ResourceIdManager.UpdateIdValues();
+		}
+	}
+}
