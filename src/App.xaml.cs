@@ -1,7 +1,6 @@
 using System;
 using GestAIDMobile.Service;
 using GestAIDMobile.ViewModel;
-using GestAIDMobile.View;
 using GestAIDMobile.Themes;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;

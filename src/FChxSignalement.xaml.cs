@@ -1,4 +1,3 @@
-using GestAIDMobile.NFC;
 using GestAIDMobile.Service;
 using System;
 using Xamarin.Forms;

@@ -5,7 +5,6 @@ using Rg.Plugins.Popup.Pages;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XamForms.Controls.Calendar.Utils;
 using GestAIDMobile.Droid;
 using Xamarin.Essentials;
 using static Xamarin.Essentials.Permissions;

@@ -1,4 +1,3 @@
-using GestAIDMobile.Data;
 using System;
 using System.Threading.Tasks;
 

@@ -1,6 +1,4 @@
 using GestAIDMobile.Service;
-using Plugin.Connectivity;
-using Plugin.Connectivity.Abstractions;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using Xamarin.Forms;

@@ -7,7 +7,6 @@ using NLog;
 using Rg.Plugins.Popup.Extensions;
 using GestAIDMobile.Service;
 using Xam.Plugin;
-using XLabs.Platform.Services.Media;
 
 
 namespace GestAIDMobile

@@ -11,7 +11,6 @@ using System.Timers;
 using Plugin.Vibrate;
 using GestAIDMobile.Interface;
 using Xam.Plugin;
-using Rg.Plugins.Popup.Contracts;
 using Xamarin.Essentials;
 using System.IO;
 
@@ -173,8 +172,8 @@ namespace GestAIDMobile
                 bool fail = false;
                 List<string> listErrors = new List<string>();
 
-                var activityIndicator = FindByName<ActivityIndicator>("AI");
-                var progress = FindByName<ProgressBar>("progress");
+                var activityIndicator = this.FindByName<ActivityIndicator>("AI");
+                var progress = this.FindByName<ProgressBar>("progress");
                 // Sync is hidden and every other button is disabled before the work starts, so no
                 // other page can be opened while a sync is running.
                 Device.BeginInvokeOnMainThread(() =>
@@ -355,8 +354,8 @@ namespace GestAIDMobile
             // This code runs after the awaited Task.Run, back in the async void handler's context,
             // and restores what was hidden or disabled above.
             BTN_ForceSynchro.IsVisible = true;
-            activityIndicator = FindByName<ActivityIndicator>("AI");
-            progress = FindByName<ProgressBar>("progress");
+            activityIndicator = this.FindByName<ActivityIndicator>("AI");
+            progress = this.FindByName<ProgressBar>("progress");
             progress.IsVisible = false;
             progress.Progress = 0;
             BTN_AppelRepertoire.IsEnabled = true; BTN_AppelStruct.IsEnabled = true; BTN_APropos.IsEnabled = true; BTN_Enregistrement.IsEnabled = true;
@@ -374,7 +373,7 @@ namespace GestAIDMobile
         /// </summary>
         private async Task increase()
         {
-            await Task.Run(() => { FindByName<ProgressBar>("progress").Progress += 0.1;});
+            await Task.Run(() => { this.FindByName<ProgressBar>("progress").Progress += 0.1;});
         }
 
         private async void BTN_Messagerie_Click(object sender, EventArgs e)

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using XLabs.Platform.Device;
-using XLabs.Platform.Services;
 using Yort.Ntp;
 using System.Timers;
 using GestAIDMobile.Service;

@@ -3,10 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System;
 using System.Threading.Tasks;
-using GestAIDMobile.IdGestan;
-using GestAIDMobile.Sync;
-using GestAIDMobile.Services;
-using GestAIDMobile.Sync.Start;
 
 namespace GestAIDMobile
 {
@@ -25,7 +21,7 @@ namespace GestAIDMobile
             _viewmodel = vm;
             _viewmodel.Monidplan = idplan;
             _viewmodel.client = monclient;
-            string mootel = Service.MakeJob.Instance._bd.GetTelConfig();
+            string mootel = Service.MakeJob.Instance._bd.GetTelConfig().NFCouQR;
 
             // Any exception while filling is swallowed, so the page still opens and binds to
             // whatever the view model holds.

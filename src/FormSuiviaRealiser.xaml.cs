@@ -1,5 +1,3 @@
-using GestAIDMobile.Services;
-using GestAIDMobile.Sync.Start;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
@@ -38,7 +36,7 @@ namespace GestAIDMobile
 
             });
 
-           string mootel = Service.MakeJob.Instance._bd.GetTelConfig();
+           string mootel = Service.MakeJob.Instance._bd.GetTelConfig().NFCouQR;
 
 
             _viewmodel.RempliSuivitodo();

@@ -1,12 +1,11 @@
 using Android.App;
 using Android.Content;
-using Android.Content.Res;
 using Android.Media;
 using GestAIDMobile.Droid;
-using GestAIDMobile.Services;
 using System.IO;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(AndroidAudioService))]
 namespace GestAIDMobile.Droid
 {
     public class AndroidAudioService : IAudio

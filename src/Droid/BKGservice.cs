@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Android.Content;
 using Android.OS;
 using Android.App;
-using Android.Util;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using NLog;

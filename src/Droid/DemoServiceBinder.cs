@@ -1,4 +1,3 @@
-using Android.Locations;
 using Android.OS;
 
 namespace GestAIDMobile.Droid

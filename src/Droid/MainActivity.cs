@@ -18,7 +18,6 @@ using System.Net.Security;
 
 using NLog.Config;
 using NLog.Targets;
-using Xamarin.Forms;
 using GestAIDMobile.Service;
 
 namespace GestAIDMobile.Droid

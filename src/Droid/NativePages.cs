@@ -4,6 +4,7 @@ using GestAIDMobile;
 using GestAIDMobile.Droid;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(NativePages))]
 namespace GestAIDMobile.Droid
 {
     public class NativePages : INativePages

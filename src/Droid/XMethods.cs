@@ -6,7 +6,7 @@ using Android.OS;
 
 namespace GestAIDMobile.Droid
 {
-    public class XMethods : IMethods
+    public class XMethods : MainActivity.IMethods
     {
         public void ShowToast(string toastString)
         {

@@ -1,4 +1,3 @@
-using GestAIDMobile.Container;
 using Xamarin.Forms;
 
 namespace GestAIDMobile.Interface

@@ -1,14 +1,8 @@
 using Android;
-using Android.Locations;
-using Android.Text.Style;
-using GestAIDMobile.Container;
 using GestAIDMobile.Droid;
 using GestAIDMobile.Interface;
-using GestAIDMobile.Pages;
 using GestAIDMobile.ViewModel;
 using NLog;
-using Plugin.Connectivity;
-using Plugin.Vibrate.Abstractions;
 using Rg.Plugins.Popup.Services;
 using SQLite;
 using System;
@@ -16,10 +10,6 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using XLabs.Platform.Services.Media;
-using static Android.App.ActionBar;
-using static Android.Resource;
-using static Android.Security.Keystore.KeyProperties;
 
 namespace GestAIDMobile.Service
 {

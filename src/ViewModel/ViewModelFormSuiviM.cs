@@ -2,16 +2,11 @@ using System;
 using Android.Content;
 using Android.Media;
 using Android.OS;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Java.Util;
 using Xamarin.Forms;
-using Android.Webkit;
-using Javax.Net.Ssl;
 using GestAIDMobile;
 using String = System.String;
-using Dialog = Android.App.Dialog;
 using GestAIDMobile.Service;
 
 namespace GestAIDMobile.ViewModel

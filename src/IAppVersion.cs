@@ -1,0 +1,10 @@
+namespace GestAIDMobile
+{
+    public interface IAppVersion
+    {
+        /// <summary>
+        /// The application's version code, as a plain integer string.
+        /// </summary>
+        string GetVersionNumber();
+    }
+}

@@ -1,0 +1,7 @@
+namespace GestAIDMobile
+{
+    public interface IAudio
+    {
+        bool PlayMp3File(string fileName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace GestAIDMobile
+{
+    public interface IGpsDependencyService
+    {
+        bool IsGpsTurnedOn();
+    }
+}

@@ -1,0 +1,8 @@
+namespace GestAIDMobile
+{
+    public interface INativePages
+    {
+        void StartAc();
+        void StartActivityInAndroid();
+    }
+}

@@ -1,0 +1,7 @@
+namespace GestAIDMobile
+{
+    public interface IPhoneCall
+    {
+        void MakeQuickCall(string numero);
+    }
+}
