@@ -125,6 +125,27 @@ namespace GestAIDMobile.Tests
             p.BeginErrorReadLine();
         }
 
+        /// <summary>A new phone registered by an NFC tag and loaded: FormHome (FormHomeSansAidant when shared).</summary>
+        public static Telephone Inscrit(string id, Organisation org, string position = "48.5734,7.7521")
+        {
+            var tel = new Telephone(id, org, null, position);
+            tel.Attendre("=== FormPremiereSynchro");
+            tel.Taper("Scanner un badge NFC").Commande("nfc STRUCT1#x#x#x#" + org.Url);
+            tel.Attendre("Une demande d'accès à été envoyée");
+            tel.Commande("ok").Attendre("=== LoadingForm");
+            tel.Taper("Charger la configuration").Attendre("=== FormHome");
+            return tel;
+        }
+
+        /// <summary>A PNG image of a QR code holding the text, for the `scan` command.</summary>
+        public static string ImageQr(string texte)
+        {
+            var f = Path.Combine(Path.GetTempPath(), "gestaid-qr-" + Guid.NewGuid().ToString("N") + ".png");
+            using (var image = new ZXing.BarcodeWriter { Format = ZXing.BarcodeFormat.QR_CODE, Options = { Width = 300, Height = 300 } }.Write(texte))
+                image.Save(f);
+            return f;
+        }
+
         public string Sortie { get { lock (lignes) return string.Join("\n", lignes); } }
 
         /// <summary>Sends device screen commands, one per line.</summary>

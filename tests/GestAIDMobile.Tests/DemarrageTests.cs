@@ -1,0 +1,42 @@
+using System.IO;
+using Xunit;
+
+namespace GestAIDMobile.Tests
+{
+    public class DemarrageTests
+    {
+        [Fact]
+        public void NouveauTelephone_PremiereSynchro()
+        {
+            using (var org = new Organisation())
+            using (var tel = new Telephone("telephone-nfc", org))
+            {
+                tel.Attendre("[toast] Service OK");
+                tel.Attendre("=== FormPremiereSynchro");
+                tel.Attendre("Mon ID : telephone-nfc");
+                tel.Taper("Scanner un QR code").Attendre("CAMERA open");
+                tel.Commande("scan " + Telephone.ImageQr("STRUCT1#x#x#x#" + org.Url));
+                org.Recu("InscriptionGestaidMobile", "telephone-nfc");
+            }
+        }
+
+        [Fact]
+        public void TelephoneConfigure_OuvreAccueil()
+        {
+            using (var org = new Organisation())
+            {
+                string home;
+                using (var tel = Telephone.Inscrit("telephone-nfc", org))
+                {
+                    home = tel.Home;
+                    tel.Attendre("DUPONT Marie");
+                }
+                using (var tel = new Telephone("telephone-nfc", org, home))
+                {
+                    tel.Attendre("=== FormHome");
+                    tel.Attendre("DUPONT Marie");
+                }
+            }
+        }
+    }
+}
