@@ -24,12 +24,7 @@ namespace GestAIDMobile
         /// </summary>
         private async void Btn_Portail_click(System.Object sender, System.EventArgs e)
         {
-            try
-            {
-                // Fails when the portal app is not installed; the popup still closes.
-                DependencyService.Get<INativePages>().StartAc();
-            }
-            catch { }
+            DependencyService.Get<INativePages>().StartAc();
             await PopupNavigation.PopAsync();
         }
     }

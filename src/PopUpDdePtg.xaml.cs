@@ -32,7 +32,7 @@ namespace GestAIDMobile
         {
             var message = _viewmodel.Envoimsg;
             // TrimEnd removes trailing whitespace only, so a reason of just spaces counts as
-            // empty; a null Envoimsg throws here.
+            // empty; Envoimsg starts as "", so an untouched box counts as empty too.
             if (message.TrimEnd() != "")
             {
                 // Branch keys on the exact header text set by rempliDebfin; any other value,

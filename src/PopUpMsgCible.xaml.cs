@@ -40,7 +40,7 @@ namespace GestAIDMobile
         {
             String ch = _viewmodel.Envoimsg;
 
-            // Whitespace-only text counts as empty; a null Envoimsg would throw here.
+            // Whitespace-only text counts as empty, like the untouched box (Envoimsg starts as "").
             if (ch.TrimEnd() != "")
             {
                 TelConfig config = MakeJob.Instance._bd.GetTelConfig();

@@ -29,7 +29,7 @@ namespace GestAIDMobile
             }
         }
 
-        private string _envoiemsg;
+        private string _envoiemsg = "";
         public string Envoimsg
         {
             get { return _envoiemsg; }

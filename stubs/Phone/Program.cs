@@ -13,6 +13,7 @@ static class Program
         var utf8 = new UTF8Encoding(false);
         Console.SetOut(new StreamWriter(Console.OpenStandardOutput(), utf8) { AutoFlush = true });
         Console.SetIn(new StreamReader(Console.OpenStandardInput(), utf8));
+        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal));
         MainActivity activity = null;
         DeviceScreen.Invoke(() =>
         {

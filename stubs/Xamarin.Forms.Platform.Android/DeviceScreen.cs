@@ -132,15 +132,15 @@ namespace Xamarin.Forms.Platform.Android
             }
             shownPage = page;
             shownPopup = popup;
-            var top = popup ?? page;
-            if (top == null)
-                return;
             if (popup != null && !appearedPopups.Contains(popup))
                 appearedPopups.Add(popup);
-            top.SendAppearing();
-            Print(Describe(top, null));
-            for (var p = top; p != null; p = (p as IPageContainer<Page>)?.CurrentPage)
-                p.IsPlatformEnabled = true;
+            page?.SendAppearing();
+            popup?.SendAppearing();
+            if ((popup ?? page) != null)
+                Print(Describe(popup ?? page, null));
+            foreach (var shown in new[] { page, popup })
+                for (var p = shown; p != null; p = (p as IPageContainer<Page>)?.CurrentPage)
+                    p.IsPlatformEnabled = true;
         }
 
         // The page as text; lines collects its numbered elements.
@@ -398,7 +398,13 @@ namespace Xamarin.Forms.Platform.Android
                     else if (camera != null)
                         Interlocked.Exchange(ref camera, null)?.TrySetResult(null);
                     else if (top != null && !top.SendBackButtonPressed())
-                        Print("(back not handled: Android would leave the app)");
+                    {
+                        // As Rg.Plugins.Popup does, a popup that doesn't handle back is closed.
+                        if (top == shownPopup)
+                            PopPopup();
+                        else
+                            Print("(back not handled: Android would leave the app)");
+                    }
                     return;
                 case "scan":
                 case "cancel":

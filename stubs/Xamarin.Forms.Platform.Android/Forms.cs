@@ -17,11 +17,11 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static global::Android.Content.Context Context { get; private set; }
+        // The phone's one context, as the Android stand-in's Application.Context.
+        public static global::Android.Content.Context Context => global::Android.App.Application.Context;
 
         public static void Init(global::Android.Content.Context activity, global::Android.OS.Bundle bundle)
         {
-            Context = activity;
             Device.SetIdiom(TargetIdiom.Phone);
             Device.PlatformServices = new PlatformServices();
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
@@ -87,18 +87,16 @@ namespace Xamarin.Forms
     // Animation frames every 16 ms on the UI thread (not counted as activity when the screen waits to settle).
     sealed class UiTicker : Ticker
     {
-        Timer timer;
+        readonly Timer timer;
 
-        protected override void EnableTimer()
+        public UiTicker()
         {
-            timer = timer ?? new Timer(_ => UiThread.Instance.Enqueue(() => SendSignals(-1), true), null, 16, 16);
+            timer = new Timer(_ => UiThread.Instance.Enqueue(() => SendSignals(-1), true));
         }
 
-        protected override void DisableTimer()
-        {
-            timer?.Dispose();
-            timer = null;
-        }
+        protected override void EnableTimer() => timer.Change(16, 16);
+
+        protected override void DisableTimer() => timer.Change(Timeout.Infinite, Timeout.Infinite);
     }
 
     // The one UI thread: runs queued actions in order; its SynchronizationContext posts to the same queue.
@@ -108,18 +106,24 @@ namespace Xamarin.Forms
         readonly Queue<(Action action, bool quiet)> queue = new Queue<(Action, bool)>();
         readonly Thread thread;
         bool running;
+        volatile bool exiting;
         DateTime lastBusy = DateTime.UtcNow;
 
         UiThread()
         {
             thread = new Thread(Loop) { IsBackground = true, Name = "UI" };
             thread.Start();
+            // At exit Mono finalizes animations, whose finalizers post here: the queue then takes nothing
+            // (its lock may belong to a suspended thread, which held the exit up for 40 s).
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => exiting = true;
         }
 
         internal bool IsCurrent => Thread.CurrentThread == thread;
 
         internal void Enqueue(Action action, bool quiet = false)
         {
+            if (exiting)
+                return;
             lock (queue)
             {
                 queue.Enqueue((action, quiet));
