@@ -136,6 +136,7 @@ namespace GestAIDMobile
                  MakeJob.Instance.Inscription(codeStructure, idphone);
                                      await DisplayAlert("Inscription", "Une demande d'accès à été envoyée à l'organisation.", "Ok");
                                      ViewModelLoading vm = new ViewModelLoading();
+                                     device.NewTag -= HandleNewTag;
                                      Application.Current.MainPage = new LoadingForm(vm);
                 }
                 else

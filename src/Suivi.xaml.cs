@@ -48,7 +48,7 @@ namespace GestAIDMobile
         {
             var toggle = sender as Switch;
 
-            if (toggle != null)
+            if (toggle != null && e.Value)
             {
                 foreach (ViewModelSuiviMQuestions aquestion in LLISTEDECHOIX.ItemsSource)
                 {

@@ -91,9 +91,10 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (e.PropertyName != nameof(Application.MainPage))
                     return;
-                // As on Android, a new main page replaces the modal pages shown over the old one.
+                // As on Android, a new main page replaces the modal pages shown over the old one,
+                // whose navigation still goes through the application: what they push shows over it.
                 while (app.MainPage.Navigation.ModalStack.Count > 0)
-                    app.MainPage.Navigation.PopModalAsync(false);
+                    app.MainPage.Navigation.PopModalAsync(false).Result.NavigationProxy.Inner = app.NavigationProxy;
                 QueueRefresh();
             };
             QueueRefresh();
@@ -269,7 +270,8 @@ namespace Xamarin.Forms.Platform.Android
                 case ViewCell v:
                     var lines = new List<Line>();
                     Walk(v.View, lines);
-                    return string.Join(" | ", lines.Select(l => l.Text));
+                    return string.Join(" | ", lines.Select(l => l.Text))
+                        + (v.View == null || v.View.BackgroundColor == Color.Default ? "" : " (" + v.View.BackgroundColor.ToHex() + ")");
                 default:
                     return cell?.ToString();
             }

@@ -1,0 +1,152 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace GestAIDMobile.Tests
+{
+    /// <summary>Follow-up questionnaire, today's history, incident report and clock check (issue 9, jobs 6-9).</summary>
+    public class SuiviSignalementTests
+    {
+        // A configuration value of telephone-nfc's row in the server's data.
+        static void Configurer(Organisation org, string valeur, string texte) =>
+            org.Modifier(d => d.Root.Element("telephones").Elements("telephone")
+                .Single(t => (string)t.Attribute("id") == "telephone-nfc").SetAttributeValue(valeur, texte));
+
+        // The page shown now, as the device screen prints it.
+        static string Ecran(Telephone tel)
+        {
+            tel.Commande("show", "wait 0");
+            tel.Attendre("> wait 0");
+            var s = tel.Sortie;
+            var debut = s.LastIndexOf("> show", StringComparison.Ordinal);
+            return s.Substring(debut, s.LastIndexOf("> wait 0", StringComparison.Ordinal) - debut);
+        }
+
+        // FormHome "Réalisation" -> "Début" or "Fin" -> the beneficiary's tag.
+        static void Pointer(Telephone tel, string bouton, string client)
+        {
+            tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
+            tel.Taper(bouton).Attendre("=== FormNFC");
+            tel.Commande("nfc x#" + client + "#x#x#x");
+        }
+
+        [Fact]
+        public void SuiviFin_QuestionsUneAUne_ReponsesEnvoyees()
+        {
+            using (var org = new Organisation())
+            {
+                Configurer(org, "AffacteDebut", "false");
+                using (var tel = Telephone.Inscrit("telephone-nfc", org))
+                {
+                    Pointer(tel, "[Début d'intervention]", "C003");
+                    tel.Attendre("Début de prestation enregistrée");
+                    tel.Commande("ok");
+                    org.Recu("sendpts2", "client=C003", "type=D");
+
+                    Pointer(tel, "[Fin d'intervention]", "C003");
+                    tel.Attendre("=== SuiviPage");
+                    tel.Attendre("Comment va le bénéficiaire aujourd'hui ?");
+                    tel.Taper("Fatigué");
+                    tel.Commande("type " + tel.Numero("Editor") + " Fatiguée ce matin");
+                    // The second question is still unanswered: Valider does nothing.
+                    tel.Taper("[Valider]");
+                    Assert.Contains("=== SuiviPage", Ecran(tel));
+
+                    tel.Taper("[Suivant]");
+                    Assert.Contains("Le repas a-t-il été pris ?", Ecran(tel));
+                    tel.Taper("Pas du tout");
+                    tel.Taper("[Précédent]");
+                    var q1 = Ecran(tel);
+                    Assert.Contains("Fatigué | Switch: on", q1);
+                    Assert.Contains("Editor: \"Fatiguée ce matin\"", q1);
+
+                    tel.Taper("[Valider]").Attendre("=== FormRealisation");
+                    tel.Taper("[Valider]").Attendre("Fin de prestation enregistrée");
+                    tel.Commande("ok");
+                    tel.Taper("[Synchroniser]");
+                    org.Recu("sendSuivi", "client=C003", "suivi=ETAT", "reponse=12", "texte=Fatiguée ce matin");
+                    org.Recu("sendSuivi", "client=C003", "suivi=REPAS", "reponse=23");
+                }
+            }
+        }
+
+        [Fact]
+        public void HistoriqueDuJour_DebutEtFin()
+        {
+            using (var org = new Organisation())
+            {
+                Configurer(org, "AffacteDebut", "false");
+                Configurer(org, "AffacteFin", "false");
+                using (var tel = Telephone.Inscrit("telephone-nfc", org))
+                {
+                    Pointer(tel, "[Début d'intervention]", "C002");
+                    tel.Attendre("Début de prestation enregistrée");
+                    tel.Commande("ok");
+                    org.Recu("sendpts2", "client=C002", "type=D");
+                    Pointer(tel, "[Fin d'intervention]", "C002");
+                    tel.Attendre("Fin de prestation enregistrée");
+                    tel.Commande("ok");
+                    org.Recu("sendpts2", "client=C002", "type=F");
+
+                    tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
+                    tel.Taper("[Menu]").Attendre("Historique des réalisations");
+                    tel.Commande("choose 1").Attendre("=== PopupHistoPtg");
+                    // One row each, told apart by their colour: a start green, an end orange.
+                    var lignes = Ecran(tel).Split('\n').Where(l => l.Contains(" | MOREAU Henri")).ToList();
+                    Assert.Equal(2, lignes.Count);
+                    Assert.Single(lignes, l => l.EndsWith("(#FF008000)"));
+                    Assert.Single(lignes, l => l.EndsWith("(#FFFE6F01)"));
+
+                    tel.Commande("back").Attendre("=== FormDebFinInter");
+                }
+            }
+        }
+
+        [Fact]
+        public void Signalement_ChoixCommentaire_Transmis()
+        {
+            using (var org = new Organisation())
+            using (var tel = Telephone.Inscrit("telephone-nfc", org))
+            {
+                tel.Taper("[Signalement]").Attendre("=== FormNFC");
+                tel.Commande("nfc x#C002#x#x#x").Attendre("=== FChxSignalement");
+                tel.Taper("[Valider]").Attendre("Veuillez selectionner un signalement");
+                tel.Commande("ok");
+
+                tel.Commande("type " + tel.Numero("Search") + " Ch");
+                var liste = Ecran(tel);
+                Assert.Contains("Chute | [Choisir]", liste);
+                Assert.DoesNotContain("Bénéficiaire absent", liste);
+                tel.Taper("Chute | [Choisir]");
+                Assert.Contains("Chute | [Retirer]", Ecran(tel));
+
+                tel.Taper("[Valider]").Attendre("=== MyPopupPage");
+                tel.Commande("type " + tel.Numero("Editor") + " Tombée dans la salle de bain");
+                tel.Taper("[Valider]").Attendre("Signalement transmis");
+                org.Recu("sendSignalement", "client=C002", "code=CHUTE", "niveau=3", "texte=Tombée dans la salle de bain");
+            }
+        }
+
+        [Fact]
+        public void HeureDecalee_MessagesEnregistres()
+        {
+            using (var org = new Organisation())
+            {
+                Configurer(org, "AffacteDebut", "false");
+                org.Horloge.Decalage = TimeSpan.FromMinutes(10);
+                using (var tel = Telephone.Inscrit("telephone-nfc", org))
+                {
+                    Pointer(tel, "[Début d'intervention]", "C002");
+                    tel.Attendre("Début de prestation enregistrée");
+                    tel.Commande("ok");
+                    org.Recu("sendmessage2", "codeaidant=S001", "L'heure du téléphone est décalée: Heure téléphone: ");
+
+                    tel.Taper("[Messagerie]").Attendre("=== FormMessagerie");
+                    var messages = Ecran(tel);
+                    Assert.Contains("L'heure du téléphone est décalée: Heure téléphone: ", messages);
+                    Assert.Contains("L'heure du téléphone est décalée: La Strucure en a été informée.", messages);
+                }
+            }
+        }
+    }
+}
