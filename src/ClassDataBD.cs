@@ -1008,14 +1008,11 @@ namespace GestAIDMobile
             database.Insert(rappel);
         }
 
-        /// <summary>
-        /// The placode argument is not stored, so the message is not returned by getMsg or
-        /// comptemess for that worker.
-        /// </summary>
         public void insertMsg(string placode, DateTime date, string sens, string txtmsg, bool typerappel, bool emis, string userBO, bool lu)
         {
             TELMsg a = new TELMsg()
             {
+                placode = placode,
                 DateMSG = date,
                 tickDateMsg = date.Ticks,
                 Sens = sens,

@@ -422,7 +422,7 @@ namespace Xamarin.Forms.Platform.Android
                         opened.TrySetResult(command == "scan" ? Path.GetFullPath(rest) : null);
                     return;
                 case "nfc":
-                    if (!global::Android.Nfc.NfcAdapter.DispatchTag(new global::Android.Nfc.Tag(rest.Length == 0 ? null : Ndef(rest))))
+                    if (!global::Android.Nfc.NfcAdapter.DispatchTag(new global::Android.Nfc.Tag(rest.Length == 0 ? new byte[0] : Ndef(rest))))
                         Print("(no activity reads NFC tags)");
                     return;
                 case "tap":

@@ -38,5 +38,24 @@ namespace GestAIDMobile.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AutreVersion_EffaceLesDonnees()
+        {
+            using (var org = new Organisation())
+            {
+                string home;
+                using (var tel = Telephone.Inscrit("telephone-nfc", org))
+                    home = tel.Home;
+                var fichier = Path.Combine(home, "GestaidSQLite.db3");
+                using (var db = new SQLite.SQLiteConnection(fichier))
+                    db.Execute("update TELVersion set numVersion = 0");
+                // The web-service row stays, the configuration goes: LoadingForm.
+                using (var tel = new Telephone("telephone-nfc", org, home))
+                    tel.Attendre("=== LoadingForm");
+                using (var db = new SQLite.SQLiteConnection(fichier))
+                    Assert.Equal("1 0 1", db.ExecuteScalar<string>("select (select count(*) from Telws) || ' ' || (select count(*) from TELPLAIDE) || ' ' || (select numVersion from TELVersion)"));
+            }
+        }
     }
 }
