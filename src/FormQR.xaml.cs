@@ -313,13 +313,15 @@ namespace GestAIDMobile
                                     DisplayAlert("Enregistrement", "Début de prestation enregistrée à " + DateHeurePtg.ToShortTimeString() + " pour " + aidant + " chez " + aide, "OK");
                                     if (tc.AffacteDebut)
                                     {
-                                        // With no follow-up pending, the actions screen becomes
-                                        // the main page. Otherwise it is pushed as a modal so the
-                                        // follow-up screens stay reachable.
+                                        // With no follow-up pending, the actions screen shows as a
+                                        // modal over a new home page (its OK pops a modal).
+                                        // Otherwise it is pushed over the follow-up screens so
+                                        // they stay reachable.
                                         if (rtsuivi.Count() == 0)
                                         {
                                             var viewModelActes = new ViewModelActesARealiser();
-                                            Application.Current.MainPage = new FormActesARealiser(viewModelActes, editedText.Trim());
+                                            Application.Current.MainPage = new FormHome(new ViewModelHome());
+                                            Navigation.PushModalAsync(new FormActesARealiser(viewModelActes, editedText.Trim()));
                                         }
                                         else
                                         {
@@ -403,7 +405,7 @@ namespace GestAIDMobile
                                         Device.BeginInvokeOnMainThread(async () =>
                                         {
                                             var viewModel = new ViewModelActesARealiser();
-                                            Application.Current.MainPage = new FormActesARealiser(viewModel, editedText.Trim());
+                                            await Navigation.PushModalAsync(new FormActesARealiser(viewModel, editedText.Trim()));
                                         });
                                     }
                                     else
@@ -413,6 +415,9 @@ namespace GestAIDMobile
                                     }
                                 }
                                                                );
+                                // In the no-history case the home page is set right away, while
+                                // the record is written in the background.
+                                var viewModelHome = new ViewModelHome(); Application.Current.MainPage = new FormHome(viewModelHome);
                                 await Task.Run(async () =>
                                 {
                                     if (tc.FinUniquement == false)
@@ -456,9 +461,6 @@ namespace GestAIDMobile
 
 
             );
-                                // In the no-history case the home page is set right away, while
-                                // the record is written in the background.
-                                var viewModelHome = new ViewModelHome(); Application.Current.MainPage = new FormHome(viewModelHome);
                             }
                         }
 
