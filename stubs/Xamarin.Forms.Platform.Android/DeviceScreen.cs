@@ -270,11 +270,18 @@ namespace Xamarin.Forms.Platform.Android
                 case ViewCell v:
                     var lines = new List<Line>();
                     Walk(v.View, lines);
-                    return string.Join(" | ", lines.Select(l => l.Text))
-                        + (v.View == null || v.View.BackgroundColor == Color.Default ? "" : " (" + v.View.BackgroundColor.ToHex() + ")");
+                    return string.Join(" | ", lines.Select(l => l.Text)) + Background(v.View);
                 default:
                     return cell?.ToString();
             }
+        }
+
+        // A row's colour: the first background set on its view or the first child down from it.
+        static string Background(Element e)
+        {
+            while (e is VisualElement v && v.BackgroundColor == Color.Default)
+                e = (e as ILayoutController)?.Children.FirstOrDefault();
+            return e is VisualElement shown ? " (" + shown.BackgroundColor.ToHex() + ")" : "";
         }
 
         static void OpenDialog(object dialog)
@@ -301,11 +308,12 @@ namespace Xamarin.Forms.Platform.Android
         // Answers the open alert or choice: true/false for an alert, the chosen button (k from 1) or cancel.
         static void Answer(bool accept, int choice)
         {
-            object dialog;
+            object dialog, waiting;
             lock (sync)
             {
                 dialog = dialogs[0];
                 dialogs.RemoveAt(0);
+                waiting = dialogs.FirstOrDefault();
             }
             if (dialog is AlertArguments a)
                 a.SetResult(accept && a.Accept != null);
@@ -314,8 +322,10 @@ namespace Xamarin.Forms.Platform.Android
                 var choices = Choices(s);
                 s.SetResult(choice >= 1 && choice <= choices.Count ? choices[choice - 1] : s.Cancel);
             }
-            lock (sync)
-                PrintDialog();
+            // A dialog opened by the answer printed itself; one that was waiting behind is shown now.
+            if (waiting != null)
+                lock (sync)
+                    PrintDialog();
         }
 
         // The command loop; returns on quit or at the end of the input.

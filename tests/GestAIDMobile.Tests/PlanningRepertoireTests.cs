@@ -178,18 +178,6 @@ namespace GestAIDMobile.Tests
 
     static class EcranTelephone
     {
-        /// <summary>The shown page as `show` prints it now.</summary>
-        public static string Ecran(this Telephone tel)
-        {
-            tel.Commande("show", "wait 0");
-            tel.Attendre("> show");
-            tel.Attendre("> wait 0");
-            var s = tel.Sortie;
-            var fin = s.LastIndexOf("> wait 0");
-            var debut = s.LastIndexOf("> show", fin);
-            return s.Substring(debut, fin - debut);
-        }
-
         /// <summary>The shown page once it holds the text (filled in by a background task), or after 40 s.</summary>
         public static string Voir(this Telephone tel, string texte)
         {

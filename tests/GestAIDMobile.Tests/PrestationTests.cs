@@ -8,21 +8,6 @@ namespace GestAIDMobile.Tests
     /// <summary>Start and end of a visit by NFC tag or QR code, with the acts done (issue 9, jobs 1-5).</summary>
     public class PrestationTests
     {
-        // A configuration value of a phone's row in the server's data.
-        static void Configurer(Organisation org, string id, string valeur, string texte) =>
-            org.Modifier(d => d.Root.Element("telephones").Elements("telephone")
-                .Single(t => (string)t.Attribute("id") == id).SetAttributeValue(valeur, texte));
-
-        // The page shown now, as the device screen prints it.
-        static string Page(Telephone tel)
-        {
-            tel.Commande("show", "wait 0");
-            tel.Attendre("> wait 0");
-            var s = tel.Sortie;
-            var debut = s.LastIndexOf("> show", StringComparison.Ordinal);
-            return s.Substring(debut, s.LastIndexOf("> wait 0", StringComparison.Ordinal) - debut);
-        }
-
         // Waits until the phone has printed the text, whatever else it printed meanwhile.
         static void Vu(Telephone tel, string texte)
         {
@@ -55,7 +40,7 @@ namespace GestAIDMobile.Tests
                     Vu(tel, "[sound] petitfininter");
                     org.Recu("sendpts2", "codeaidant=S001", "client=C003", "type=D", "lat=48.5734 long=7.7521");
 
-                    var actes = Page(tel);
+                    var actes = tel.Ecran();
                     Assert.Contains("REP - Préparation du repas", actes);
                     Assert.Contains("MEN - Ménage", actes);
                     tel.Taper("[OK]").Attendre("=== FormSuiviComm");
@@ -80,8 +65,8 @@ namespace GestAIDMobile.Tests
         {
             using (var org = new Organisation())
             {
-                Configurer(org, "telephone-nfc", "NFCouQR", "Q");
-                Configurer(org, "telephone-nfc", "suivi", "false");
+                org.Configurer("telephone-nfc", "NFCouQR", "Q");
+                org.Configurer("telephone-nfc", "suivi", "false");
                 using (var tel = Telephone.Inscrit("telephone-nfc", org))
                 {
                     tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
@@ -123,8 +108,8 @@ namespace GestAIDMobile.Tests
         {
             using (var org = new Organisation())
             {
-                Configurer(org, "telephone-nfc", "FinUniquement", "true");
-                Configurer(org, "telephone-nfc", "AffacteFin", "false");
+                org.Configurer("telephone-nfc", "FinUniquement", "true");
+                org.Configurer("telephone-nfc", "AffacteFin", "false");
                 using (var tel = Telephone.Inscrit("telephone-nfc", org))
                 {
                     tel.Taper("[Réalisation]").Attendre("=== FormNFC");
@@ -148,18 +133,18 @@ namespace GestAIDMobile.Tests
         {
             using (var org = new Organisation())
             {
-                Configurer(org, "telephone-nfc", "suivi", "false");
+                org.Configurer("telephone-nfc", "suivi", "false");
                 using (var tel = Telephone.Inscrit("telephone-nfc", org))
                 {
                     tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
                     tel.Taper("[Fin d'intervention]").Attendre("=== FormNFC");
                     tel.Commande("nfc x#C003#x#x#x").Attendre("=== FormRealisation");
-                    var page = Page(tel);
+                    var page = tel.Ecran();
                     Assert.Contains("REP | Préparation du repas | [Retirer]", page);
                     Assert.Contains("MEN | Ménage | [Retirer]", page);
 
                     tel.Commande("type " + tel.Numero("Entry:") + " COU");
-                    page = Page(tel);
+                    page = tel.Ecran();
                     Assert.Contains("COU | Courses | [Ajouter]", page);
                     Assert.DoesNotContain("LEV | Aide au lever", page);
                     tel.Taper("COU | Courses | [Ajouter]").Attendre("=== FormSaiQte");
@@ -185,7 +170,7 @@ namespace GestAIDMobile.Tests
                 tel.Taper("[Réalisation]").Attendre("=== FormQR");
                 tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
                 tel.Commande("scan " + qr).Attendre("=== FormRealisationAS");
-                var page = Page(tel);
+                var page = tel.Ecran();
                 Assert.Contains("CHG | Change", page);
                 Assert.Contains("TOI | Aide à la toilette", page);
                 tel.Taper("[Partiel]").Attendre("Fin de prestation enregistrée à");

@@ -7,21 +7,6 @@ namespace GestAIDMobile.Tests
     /// <summary>Follow-up questionnaire, today's history, incident report and clock check (issue 9, jobs 6-9).</summary>
     public class SuiviSignalementTests
     {
-        // A configuration value of telephone-nfc's row in the server's data.
-        static void Configurer(Organisation org, string valeur, string texte) =>
-            org.Modifier(d => d.Root.Element("telephones").Elements("telephone")
-                .Single(t => (string)t.Attribute("id") == "telephone-nfc").SetAttributeValue(valeur, texte));
-
-        // The page shown now, as the device screen prints it.
-        static string Ecran(Telephone tel)
-        {
-            tel.Commande("show", "wait 0");
-            tel.Attendre("> wait 0");
-            var s = tel.Sortie;
-            var debut = s.LastIndexOf("> show", StringComparison.Ordinal);
-            return s.Substring(debut, s.LastIndexOf("> wait 0", StringComparison.Ordinal) - debut);
-        }
-
         // FormHome "Réalisation" -> "Début" or "Fin" -> the beneficiary's tag.
         static void Pointer(Telephone tel, string bouton, string client)
         {
@@ -35,7 +20,7 @@ namespace GestAIDMobile.Tests
         {
             using (var org = new Organisation())
             {
-                Configurer(org, "AffacteDebut", "false");
+                org.Configurer("telephone-nfc", "AffacteDebut", "false");
                 using (var tel = Telephone.Inscrit("telephone-nfc", org))
                 {
                     Pointer(tel, "[Début d'intervention]", "C003");
@@ -50,13 +35,13 @@ namespace GestAIDMobile.Tests
                     tel.Commande("type " + tel.Numero("Editor") + " Fatiguée ce matin");
                     // The second question is still unanswered: Valider does nothing.
                     tel.Taper("[Valider]");
-                    Assert.Contains("=== SuiviPage", Ecran(tel));
+                    Assert.Contains("=== SuiviPage", tel.Ecran());
 
                     tel.Taper("[Suivant]");
-                    Assert.Contains("Le repas a-t-il été pris ?", Ecran(tel));
+                    Assert.Contains("Le repas a-t-il été pris ?", tel.Ecran());
                     tel.Taper("Pas du tout");
                     tel.Taper("[Précédent]");
-                    var q1 = Ecran(tel);
+                    var q1 = tel.Ecran();
                     Assert.Contains("Fatigué | Switch: on", q1);
                     Assert.Contains("Editor: \"Fatiguée ce matin\"", q1);
 
@@ -75,8 +60,8 @@ namespace GestAIDMobile.Tests
         {
             using (var org = new Organisation())
             {
-                Configurer(org, "AffacteDebut", "false");
-                Configurer(org, "AffacteFin", "false");
+                org.Configurer("telephone-nfc", "AffacteDebut", "false");
+                org.Configurer("telephone-nfc", "AffacteFin", "false");
                 using (var tel = Telephone.Inscrit("telephone-nfc", org))
                 {
                     Pointer(tel, "[Début d'intervention]", "C002");
@@ -92,7 +77,7 @@ namespace GestAIDMobile.Tests
                     tel.Taper("[Menu]").Attendre("Historique des réalisations");
                     tel.Commande("choose 1").Attendre("=== PopupHistoPtg");
                     // One row each, told apart by their colour: a start green, an end orange.
-                    var lignes = Ecran(tel).Split('\n').Where(l => l.Contains(" | MOREAU Henri")).ToList();
+                    var lignes = tel.Ecran().Split('\n').Where(l => l.Contains(" | MOREAU Henri")).ToList();
                     Assert.Equal(2, lignes.Count);
                     Assert.Single(lignes, l => l.EndsWith("(#FF008000)"));
                     Assert.Single(lignes, l => l.EndsWith("(#FFFE6F01)"));
@@ -114,11 +99,11 @@ namespace GestAIDMobile.Tests
                 tel.Commande("ok");
 
                 tel.Commande("type " + tel.Numero("Search") + " Ch");
-                var liste = Ecran(tel);
+                var liste = tel.Ecran();
                 Assert.Contains("Chute | [Choisir]", liste);
                 Assert.DoesNotContain("Bénéficiaire absent", liste);
                 tel.Taper("Chute | [Choisir]");
-                Assert.Contains("Chute | [Retirer]", Ecran(tel));
+                Assert.Contains("Chute | [Retirer]", tel.Ecran());
 
                 tel.Taper("[Valider]").Attendre("=== MyPopupPage");
                 tel.Commande("type " + tel.Numero("Editor") + " Tombée dans la salle de bain");
@@ -132,7 +117,7 @@ namespace GestAIDMobile.Tests
         {
             using (var org = new Organisation())
             {
-                Configurer(org, "AffacteDebut", "false");
+                org.Configurer("telephone-nfc", "AffacteDebut", "false");
                 org.Horloge.Decalage = TimeSpan.FromMinutes(10);
                 using (var tel = Telephone.Inscrit("telephone-nfc", org))
                 {
@@ -142,7 +127,7 @@ namespace GestAIDMobile.Tests
                     org.Recu("sendmessage2", "codeaidant=S001", "L'heure du téléphone est décalée: Heure téléphone: ");
 
                     tel.Taper("[Messagerie]").Attendre("=== FormMessagerie");
-                    var messages = Ecran(tel);
+                    var messages = tel.Ecran();
                     Assert.Contains("L'heure du téléphone est décalée: Heure téléphone: ", messages);
                     Assert.Contains("L'heure du téléphone est décalée: La Strucure en a été informée.", messages);
                 }

@@ -42,6 +42,11 @@ namespace GestAIDMobile.Tests
             d.Save(Fichier);
         }
 
+        /// <summary>Sets a configuration value of a phone's row in the data file.</summary>
+        public void Configurer(string id, string valeur, string texte) =>
+            Modifier(d => d.Root.Element("telephones").Elements("telephone")
+                .Single(t => (string)t.Attribute("id") == id).SetAttributeValue(valeur, texte));
+
         /// <summary>Waits until the server has received a line holding every text given.</summary>
         public string Recu(params string[] textes)
         {
@@ -178,6 +183,18 @@ namespace GestAIDMobile.Tests
             Attendre("> show");
             var l = Attendre(texte);
             return l.Trim().Split(' ')[0].Trim('[', ']', '.', ':');
+        }
+
+        /// <summary>The shown page as `show` prints it now.</summary>
+        public string Ecran()
+        {
+            Commande("show", "wait 0");
+            Attendre("> show");
+            Attendre("> wait 0");
+            var s = Sortie;
+            var fin = s.LastIndexOf("> wait 0");
+            var debut = s.LastIndexOf("> show", fin);
+            return s.Substring(debut, fin - debut);
         }
 
         public Telephone Taper(string texte)
