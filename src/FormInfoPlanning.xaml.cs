@@ -61,8 +61,8 @@ namespace GestAIDMobile
             // THIS PAGE OPENS FROM HOME
             InitializeComponent();
             _viewmodel = vm;
-            vm.GIvisible = false;
             vm.rempliPopUp();
+            vm.GIvisible = false;
             popup = new PopupMenu() { BindingContext = vm }; //Instanciate PopupMenu control(the one with the three dots)
             popup.SetBinding(PopupMenu.ItemsSourceProperty, "ListItems"); //Set the PopupMenu datasource to the ListItems in the ViewModel
             popup.OnItemSelected += Popup_OnItemSelected; //method to make it work after selecting an option

@@ -212,9 +212,7 @@ namespace GestAIDMobile
 			device.TagDisconnected -= device_TagDisconnected;
 			if (e.IsNdefSupported)
 			{
-				// The TimeSpan(long) constructor takes ticks, so 700 here is 700 ticks, that is
-				// 0.07 ms.
-				CrossVibrate.Current.Vibration(new TimeSpan(700));
+				CrossVibrate.Current.Vibration(TimeSpan.FromMilliseconds(700));
 				macollection = readNDEFMEssage(e.NdefMessage);
 				// Captured once at scan time; every record below uses this value, not the time
 				// after the location lookup or the dialogs.
@@ -969,7 +967,7 @@ namespace GestAIDMobile
 		{
 			((Timer)sender).Stop();
 			((Timer)sender).Elapsed -= Time_Elapsed;
-			CrossVibrate.Current.Vibration(new TimeSpan(500));
+			CrossVibrate.Current.Vibration(TimeSpan.FromMilliseconds(500));
 			DependencyService.Get<IAudio>().PlayMp3File("petitfininter.mp3");
 		}
 
@@ -982,7 +980,7 @@ namespace GestAIDMobile
 			// Vibration and sound are sent to the UI thread.
 			Device.BeginInvokeOnMainThread(() =>
 			{
-				CrossVibrate.Current.Vibration(new TimeSpan(500));
+				CrossVibrate.Current.Vibration(TimeSpan.FromMilliseconds(500));
 				DependencyService.Get<IAudio>().PlayMp3File("petitfininter.mp3");
 			});
 			return false;

@@ -207,7 +207,7 @@ namespace GestAIDMobile
                                         // With actions shown at start and no follow-up to do, the
                                         // main page is reset to home behind the modal actions
                                         // screen.
-                                        if (rtsuivi.Count() == 0)
+                                        if (rtsuivi == null || rtsuivi.Count() == 0)
                                         {
                                             var viewModelHome = new ViewModelHome();
                                             Application.Current.MainPage = new FormHome(viewModelHome);
@@ -317,7 +317,7 @@ namespace GestAIDMobile
                                         // modal over a new home page (its OK pops a modal).
                                         // Otherwise it is pushed over the follow-up screens so
                                         // they stay reachable.
-                                        if (rtsuivi.Count() == 0)
+                                        if (rtsuivi == null || rtsuivi.Count() == 0)
                                         {
                                             var viewModelActes = new ViewModelActesARealiser();
                                             Application.Current.MainPage = new FormHome(new ViewModelHome());

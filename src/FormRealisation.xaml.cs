@@ -136,7 +136,7 @@ namespace GestAIDMobile
                         }
                         else
                         {
-                            listedesactes = listedesactes + i.ActeCode.TrimEnd() + i.NbSaiQte.TrimEnd() + "#";
+                            listedesactes = listedesactes + i.ActeCode.TrimEnd() + (i.NbSaiQte ?? "").TrimEnd() + "#";
                         }
                     }
                 }

@@ -181,7 +181,7 @@ namespace GestAIDMobile
                     // Sending happens after every row is inserted, so the refresh picks up the
                     // whole set.
                     var ws = new Droid.BKGservice();
-                    ws.doselectrefresh("SENDSIGNAL");
+                    ws.doselectrefresh("SENDSUIVI");
                     //fermer la fenêtre
                     Application.Current.MainPage.Navigation.PopModalAsync();
                 }

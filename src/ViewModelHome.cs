@@ -192,8 +192,7 @@ namespace GestAIDMobile
                         if (PreviousNbMsg < sn.nbNotif)
                         {
                             NbMsg = "Messagerie " + "(" + sn.nbNotif.ToString() + ")";
-                            // new TimeSpan(1000) is 1000 ticks, that is 0.1 ms, not one second.
-                            Plugin.Vibrate.CrossVibrate.Current.Vibration(new TimeSpan(1000));
+                            Plugin.Vibrate.CrossVibrate.Current.Vibration(TimeSpan.FromMilliseconds(1000));
                             DependencyService.Get<IAudio>().PlayMp3File("message.mp3");
                         }
                     }
@@ -261,7 +260,7 @@ namespace GestAIDMobile
                             var vibration = Plugin.Vibrate.CrossVibrate.Current;
                             if (sn.sonne)
                             {
-                                vibration.Vibration(new TimeSpan(1000));
+                                vibration.Vibration(TimeSpan.FromMilliseconds(1000));
                                 DependencyService.Get<IAudio>().PlayMp3File("notif.mp3");
 
                             }

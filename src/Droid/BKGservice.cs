@@ -1255,8 +1255,7 @@ namespace GestAIDMobile.Droid
                     // A LocalisationGPS value of 2 turns on position reporting on each refresh.
                     // When the location cannot be read, or the first infotel call throws, 999.0 is
                     // sent for both latitude and longitude. That value lies outside the valid
-                    // ranges of ±90 and ±180, so the server can tell it apart from a real fix. An
-                    // exception from this second infotel call is not caught here.
+                    // ranges of ±90 and ±180, so the server can tell it apart from a real fix.
                     if (maconfig.LocalisationGPS == 2)
                     {
                         try
@@ -1270,7 +1269,14 @@ namespace GestAIDMobile.Droid
                         }
                         catch
                         {
-                            servi.infotel(mastruct, idphone, codeaidantencours, DateTime.Now.ToString(), 999.0, 999.0);
+                            try
+                            {
+                                servi.infotel(mastruct, idphone, codeaidantencours, DateTime.Now.ToString(), 999.0, 999.0);
+                            }
+                            catch (Exception ex)
+                            {
+                                Logger.Error(ex, "Erreur envoi position");
+                            }
                         }
 
                     }

@@ -1,4 +1,5 @@
-using System;
+using Android.Content;
+using Android.Locations;
 
 [assembly: Xamarin.Forms.Dependency(typeof(GestAIDMobile.Droid.GpsDependencyService))]
 namespace GestAIDMobile.Droid
@@ -6,11 +7,12 @@ namespace GestAIDMobile.Droid
     public class GpsDependencyService : IGpsDependencyService
     {
         /// <summary>
-        /// The location is on when the device has a position (setting DEVICE_LOCATION).
+        /// Asks Android's location service whether the GPS provider is on.
         /// </summary>
         public bool IsGpsTurnedOn()
         {
-            return !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DEVICE_LOCATION"));
+            LocationManager locationManager = (LocationManager)Android.App.Application.Context.GetSystemService(Context.LocationService);
+            return locationManager.IsProviderEnabled(LocationManager.GpsProvider);
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Android.Content
         public const string NfcService = "nfc";
         public const string AlarmService = "alarm";
         public const string ActivityService = "activity";
+        public const string LocationService = "location";
 
         static readonly AlarmManager alarmManager = new AlarmManager();
         static readonly NfcManager nfcManager = new NfcManager();
@@ -29,6 +30,7 @@ namespace Android.Content
                 case NfcService: return nfcManager;
                 case VibratorService: return new Vibrator();
                 case ActivityService: return activityManager;
+                case LocationService: return new Android.Locations.LocationManager();
                 case "phone": return new Android.Telephony.TelephonyManager();
                 default: return null;
             }

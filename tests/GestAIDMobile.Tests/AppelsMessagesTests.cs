@@ -129,6 +129,12 @@ namespace GestAIDMobile.Tests
                     tel.Commande("nfc x#C005#x#x#x").Attendre("Début de prestation enregistrée");
                     tel.Commande("ok").Attendre("=== FormActesARealiser");
                     tel.Taper("[OK]").Attendre("=== FormHome");
+                }
+                // Started with the server still stopped: its background sync, which sends the
+                // position (LocalisationGPS=2), fails without ending the app.
+                using (var tel = new Telephone("telephone-nfc", org, home))
+                {
+                    tel.Attendre("[toast] Synchro terminée");
                     tel.Taper("[Synchroniser]").Attendre("Réseau instable");
                     tel.Commande("ok");
                     var e = tel.Voir("1 pointage(s) non transmis");

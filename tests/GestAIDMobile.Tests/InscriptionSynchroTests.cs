@@ -137,6 +137,7 @@ namespace GestAIDMobile.Tests
                 tel.Taper("[Synchroniser]").Attendre("[sound] lezap");
                 // The counters: S001's message has arrived.
                 tel.Attendre("[sound] message");
+                Assert.Contains("[vibration] 1000 ms", tel.Sortie);
                 tel.Commande("show").Attendre("> show");
                 tel.Attendre("[Synchroniser]");
                 Assert.EndsWith("[Réalisation]", tel.Attendre("[Réalisation]"));

@@ -170,7 +170,9 @@ namespace GestAIDMobile.Tests
                     tel.Taper("] LEROY Michel").Attendre("=== FormContact");
                     tel.Taper("[0611223344]").Attendre("[activity] call tel:0611223344");
                     tel.Taper("[Informations planning]").Attendre("=== FormInfoPlanning");
-                    Assert.Contains("12 rue des Lilas 67000 Strasbourg", tel.Ecran());
+                    e = tel.Ecran();
+                    Assert.Contains("12 rue des Lilas 67000 Strasbourg", e);
+                    Assert.DoesNotContain("[Menu]", e);
                 }
             }
         }

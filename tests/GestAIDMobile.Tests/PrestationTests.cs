@@ -38,6 +38,7 @@ namespace GestAIDMobile.Tests
                         tel.Attendre("Début de prestation enregistrée"));
                     tel.Commande("ok").Attendre("=== FormActesARealiser");
                     Vu(tel, "[sound] petitfininter");
+                    Assert.Contains("[vibration] 500 ms", tel.Sortie);
                     org.Recu("sendpts2", "codeaidant=S001", "client=C003", "type=D", "lat=48.5734 long=7.7521");
 
                     var actes = tel.Ecran();
@@ -88,13 +89,22 @@ namespace GestAIDMobile.Tests
                     tel.Taper("[Valider]").Attendre("Fin de prestation enregistrée");
                     org.Recu("sendpts2", "client=C003", "type=F", "actes=REP#MEN#");
 
-                    // The next start, after an end, shows the planned tasks too.
+                    // The next start, after an end, at a beneficiary with no visit planned, returns home.
                     tel.Commande("ok").Attendre("=== FormHome");
                     tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
                     tel.Taper("[Début d'intervention]").Attendre("=== FormQR");
                     tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
-                    tel.Commande("scan " + Telephone.ImageQr("x#C002#x#x#x"));
-                    tel.Attendre("Début de prestation enregistrée à");
+                    tel.Commande("scan " + Telephone.ImageQr("x#C005#x#x#x")).Attendre("Début de prestation enregistrée à");
+                    tel.Commande("ok").Attendre("=== FormActesARealiser");
+                    tel.Taper("[OK]").Attendre("=== FormHome");
+                    org.Recu("sendpts2", "client=C005", "type=D");
+
+                    // A second start in a row, once confirmed, shows the planned tasks too.
+                    tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
+                    tel.Taper("[Début d'intervention]").Attendre("=== FormQR");
+                    tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
+                    tel.Commande("scan " + Telephone.ImageQr("x#C002#x#x#x")).Attendre("Vous avez enregistré 2 débuts");
+                    tel.Commande("yes").Attendre("Début de prestation enregistrée à");
                     tel.Commande("ok").Attendre("=== FormActesARealiser");
                     tel.Attendre("COU - Courses");
                     tel.Taper("[OK]").Attendre("=== FormHome");
@@ -134,6 +144,8 @@ namespace GestAIDMobile.Tests
             using (var org = new Organisation())
             {
                 org.Configurer("telephone-nfc", "suivi", "false");
+                // The planned REP takes a quantity: pre-selected without one, it goes out bare.
+                org.Modifier(d => d.Root.Elements("acte").Single(a => (string)a.Attribute("code") == "REP").SetAttributeValue("quantite", "true"));
                 using (var tel = Telephone.Inscrit("telephone-nfc", org))
                 {
                     tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
@@ -183,6 +195,14 @@ namespace GestAIDMobile.Tests
                 tel.Commande("yes").Attendre("=== FormRealisationAS");
                 tel.Taper("[Complet]").Attendre("Fin de prestation enregistrée à");
                 org.Recu("sendpts2", "client=C004", "type=F", "actes=CHG#TOI# ");
+
+                // Without a GPS fix, this phone (LocalisationGPS=3) records nothing.
+                tel.Dispose();
+                using (var sansGps = new Telephone("telephone-qr", org, tel.Home, null))
+                {
+                    sansGps.Attendre("=== FormHome");
+                    sansGps.Taper("[Réalisation]").Attendre("ALERT Accès refusé: Vous devez activer votre localisation");
+                }
             }
         }
     }

@@ -45,12 +45,11 @@ namespace GestAIDMobile.Tests
                     Assert.Contains("Fatigué | Switch: on", q1);
                     Assert.Contains("Editor: \"Fatiguée ce matin\"", q1);
 
+                    // The answers leave at Valider, without a sync.
                     tel.Taper("[Valider]").Attendre("=== FormRealisation");
-                    tel.Taper("[Valider]").Attendre("Fin de prestation enregistrée");
-                    tel.Commande("ok");
-                    tel.Taper("[Synchroniser]");
                     org.Recu("sendSuivi", "client=C003", "suivi=ETAT", "reponse=12", "texte=Fatiguée ce matin");
                     org.Recu("sendSuivi", "client=C003", "suivi=REPAS", "reponse=23");
+                    tel.Taper("[Valider]").Attendre("Fin de prestation enregistrée");
                 }
             }
         }
