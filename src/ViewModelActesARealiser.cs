@@ -113,8 +113,7 @@ namespace GestAIDMobile
                 foreach (var myacte in lst)
                 {
                     var vmaar = new ViewModelActesARealiser();
-                    // A task code missing from the catalogue leaves acteL null and the description
-                    // line throws.
+                    // A task code missing from the catalogue gets the lookup's placeholder description.
                     var acteL = classbs.GetActeByCodeActe(myacte.Numacte);
                     vmaar.Numacte = myacte.Numacte;
                     vmaar.Observations = myacte.Observations;

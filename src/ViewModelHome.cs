@@ -187,11 +187,9 @@ namespace GestAIDMobile
                     }
                     else
                     {
-                        // When the count drops but stays above zero, the label keeps its older,
-                        // higher number until the next rise.
+                        NbMsg = "Messagerie " + "(" + sn.nbNotif.ToString() + ")";
                         if (PreviousNbMsg < sn.nbNotif)
                         {
-                            NbMsg = "Messagerie " + "(" + sn.nbNotif.ToString() + ")";
                             Plugin.Vibrate.CrossVibrate.Current.Vibration(TimeSpan.FromMilliseconds(1000));
                             DependencyService.Get<IAudio>().PlayMp3File("message.mp3");
                         }
@@ -254,9 +252,9 @@ namespace GestAIDMobile
                     }
                     else
                     {
+                        NbPlan = "Planning " + "(" + nb.ToString() + ")";
                         if (PreviousPlan < sn.nbNotif)
                         {
-                            NbPlan = "Planning " + "(" + nb.ToString() + ")";
                             var vibration = Plugin.Vibrate.CrossVibrate.Current;
                             if (sn.sonne)
                             {

@@ -295,7 +295,7 @@ namespace GestAIDMobile
 		private void OnURLLinkTapped(object sender, EventArgs e)
 		{
 			// Gérer le clic sur le lien en ouvrant l'URL dans un navigateur externe
-			Device.OpenUri(new Uri(ExtractURLFromText(this.TXTMsg)));
+			Device.OpenUri(new UriBuilder(ExtractURLFromText(this.TXTMsg)).Uri);
 		}
 		//..................................................................
 		// méthode pour rempplir et màj les messages d'un intervenant
@@ -303,10 +303,8 @@ namespace GestAIDMobile
 
 			ClassDataBD bd = MakeJob.Instance._bd;
 
-			if (this.Vmm != null)
+			if (this.Vmm != null && this.Vmm.Count != 0)
 			{
-				// A Vmm that exists but is empty is never filled here. If the first load finds no
-				// messages, later calls add nothing.
 				if (this.Vmm.Count != 0)
 				{
 					// on va simplement rechercher les nouveaux enregistrements
@@ -342,10 +340,9 @@ namespace GestAIDMobile
 								string msg2 = item.TXTMessage.Substring(idx + 1);
 								int tst5 = item.TXTMessage.IndexOf(';');
 
-								// The date part of a "$$$" message starts after the first ';'.
-								// idx2 is measured from the first ';', while Remove is applied to
-								// the text one character further on.
-								int idx2 = item.TXTMessage.Substring(tst5).LastIndexOf(';');
+								// The date part of a "$$$" message starts after the first ';'
+								// and ends at the last one.
+								int idx2 = item.TXTMessage.Substring(tst5 + 1).LastIndexOf(';');
 
 
 								string mydate = item.TXTMessage.Substring(tst5 + 1).Remove(idx2);
@@ -397,7 +394,7 @@ namespace GestAIDMobile
 			}
 			else
 			{
-				// The full load runs only while Vmm is null. Afterwards only new IDs are added.
+				// The full load runs while Vmm is null or empty. Afterwards only new IDs are added.
 				this.Vmm = new System.Collections.ObjectModel.ObservableCollection<ViewModelMessagerie>();
 				var telConf = bd.GetTelConfig();
 				var messages = bd.getMsg(telConf.TempCodeAidant);
@@ -411,9 +408,8 @@ namespace GestAIDMobile
 						toAdd.TickDateMsg = item.DateMSG.Ticks;
 						toAdd.Sens = item.Sens;
 						string msg="";
-						// On the first load, both "###" and "$$$" keep only the text after the
-						// last ';'. The "Message ciblé sur prestation du" line is built only for
-						// messages added by a later refresh.
+						// "###" keeps only the text after the last ';'; "$$$" gets the same
+						// "Message ciblé sur prestation du" line as a later refresh.
 						if (item.TXTMessage.StartsWith("###"))
 						{
 							int idx = item.TXTMessage.LastIndexOf(';') + 1;
@@ -422,7 +418,9 @@ namespace GestAIDMobile
 						else if (item.TXTMessage.StartsWith("$$$"))
 						{
 							int idx = item.TXTMessage.LastIndexOf(';') + 1;
-							msg = item.TXTMessage.Substring(idx);
+							int tst5 = item.TXTMessage.IndexOf(';');
+							string mydate = item.TXTMessage.Substring(tst5 + 1).Remove(item.TXTMessage.Substring(tst5 + 1).LastIndexOf(';'));
+							msg = $"Message ciblé sur prestation du {mydate} : {item.TXTMessage.Substring(idx)}";
 						}
 						else
 						{

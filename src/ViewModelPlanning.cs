@@ -157,7 +157,7 @@ namespace GestAIDMobile
             set
             {
                 _pleAd = value;
-                RaisePropertyChanged("AdresseAide");
+                RaisePropertyChanged("PleAd");
             }
         }
 

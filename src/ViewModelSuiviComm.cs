@@ -28,7 +28,7 @@ namespace GestAIDMobile
             set
             {
                 _client = value;
-                RaisePropertyChanged("Client");
+                RaisePropertyChanged("client");
             }
         }
 
@@ -106,13 +106,12 @@ namespace GestAIDMobile
                 foreach (var lesuivi in les)
                 {
 
-                    var maVM = new ViewModelSuiviComm();
-
                     // Uses the client field directly, so whatever was last assigned to client
                     // applies here.
                     var lesChoix = BD.getlesuivicompourunID(lesuivi.SUICODE, _client);
                     foreach (var toto in lesChoix)
                     {
+                        var maVM = new ViewModelSuiviComm();
 
                         var DescrSuivi = BD.getlesuivipourunID(toto.SUICODE);
                         // "NA" stays when no description row exists for the code. If several rows

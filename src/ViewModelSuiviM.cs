@@ -150,12 +150,12 @@ namespace GestAIDMobile
                 foreach (var lesuivi in les)
                 {
 
-                    var maVM = new ViewModelSuiviM();
-                    // The Plecode of the follow-up record is copied onto the question row.
-                    maVM.PLecode = lesuivi.plecode;
                     var lesChoix = BD.getlesuivipourunID(lesuivi.SUICODE);
                     foreach (var toto in lesChoix)
                     {
+                        var maVM = new ViewModelSuiviM();
+                        // The Plecode of the follow-up record is copied onto the question row.
+                        maVM.PLecode = lesuivi.plecode;
 
 
                         maVM.DESCRIPTION = toto.DESCRIPTION;

@@ -84,13 +84,12 @@ namespace GestAIDMobile
                 foreach (var lesuivi in les)
                 {
 
-                    var maVM = new ViewModelSuiviarealiser();
-
                     // Looks up the description and order of each follow-up code. One code can
                     // return several rows.
                     var lesChoix = BD.getlesuivipourunID(lesuivi.SUICODE);
                     foreach (var toto in lesChoix)
                     {
+                        var maVM = new ViewModelSuiviarealiser();
                         maVM.DESCRIPTION = toto.DESCRIPTION;
                         maVM.SUICODE = toto.SUICODE;
                         maVM.ORDRE = toto.ORDRE;

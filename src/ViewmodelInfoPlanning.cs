@@ -189,8 +189,7 @@ namespace GestAIDMobile
                 foreach (TELPLANACTE t in res)
                 {
                     ViewModelInfoPlanning vml = new ViewModelInfoPlanning();
-                    // A task number with no matching record makes the lookup return null and this
-                    // line throws, stopping the loop with the rows added so far.
+                    // A task number with no matching record gets the lookup's placeholder description.
                     vml.ActenumETnom=t.Numacte + " - " + bd.GetActeByCodeActe(t.Numacte).ActeDesc;
                     vml.Duree="Durée : " + t.DureeTache.ToString() + " min";
                     vml.Observations = t.Observations;

@@ -55,10 +55,12 @@ namespace GestAIDMobile.Tests
                 tel.Taper("[Synchroniser]");
                 Assert.Contains("[Messagerie (1)]", tel.Voir("[Messagerie (1)]"));
                 org.Modifier(d => d.Root.Add(new XElement("message", new XAttribute("id", "9"), new XAttribute("salarie", "S001"),
-                    new XAttribute("jour", "0"), new XAttribute("heure", "09:00"), new XAttribute("de", "Bureau"), "Réunion vendredi")));
+                    new XAttribute("jour", "0"), new XAttribute("heure", "09:00"), new XAttribute("de", "Bureau"), "Réunion vendredi, voir www.exemple.fr")));
                 tel.Taper("[Messagerie (1)]").Attendre("=== FormMessagerie");
                 tel.Attendre("De: Planning | Bonjour Marie");
                 Assert.Contains("De: Bureau | Réunion vendredi", tel.Voir("Réunion vendredi"));
+                // A link without a scheme opens as http.
+                tel.Taper("Réunion vendredi").Attendre("[uri] http://www.exemple.fr/");
                 tel.Commande("back").Attendre("=== FormHome");
                 Assert.EndsWith("[Messagerie]", tel.Attendre("[Messagerie"));
 
