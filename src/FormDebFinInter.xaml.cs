@@ -31,7 +31,8 @@ namespace GestAIDMobile
             _viewmodel.Nomprenomaidant = nomprenomAidant;
             _viewmodel.Heure = DateTime.Now.ToShortTimeString();
             // System.Timers.Timer fires on a pool thread, so timer_Tick runs off the UI thread.
-            Timer timer = new Timer
+            // It runs while the page is shown.
+            timer = new Timer
             {
                 Interval = 1000
             };
@@ -53,6 +54,20 @@ namespace GestAIDMobile
 
         #region gestion timer
 
+        private Timer timer;
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            timer.Enabled = true;
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            timer.Enabled = false;
+        }
+
         /// <summary>
         /// A chaque tic du timer on met à jour l'heure courante
         /// et le tps ecoulé pour la réalisation.
@@ -73,7 +88,7 @@ namespace GestAIDMobile
         private void BTN_Deb_Click(object sender, EventArgs e)
         {
 
-            // Blocks a second tap while the scan page is open; only the NFC page's Disappearing
+            // Blocks a second tap while the scan page is open; the scan page's Disappearing
             // handler turns the button on again.
             BOUTONDEBUT.IsEnabled = false;
             // "N" sends the scan to NFC, any other value to QR; "D" and "F" tell the scan page
@@ -92,7 +107,12 @@ namespace GestAIDMobile
             }
             else
             {
-                Navigation.PushModalAsync(new FormQR("D"));
+                FormQR formqr = new FormQR("D");
+                formqr.Disappearing += (sender2, e2) =>
+                {
+                    BOUTONDEBUT.IsEnabled = true;
+                };
+                Navigation.PushModalAsync(formqr);
             }
 
         }
@@ -102,6 +122,7 @@ namespace GestAIDMobile
         /// </summary>
         private void BTN_Fin_Click(object sender, EventArgs e)
         {
+            BOUTONFIN.IsEnabled = false;
             if (MakeJob.Instance._bd.GetTelConfig().NFCouQR == "N")
             {
                 Logger.Info("Ouverture page scan NFC Fin");
@@ -116,7 +137,12 @@ namespace GestAIDMobile
             }
             else
             {
-                Navigation.PushModalAsync(new FormQR("F"));
+                FormQR formqr = new FormQR("F");
+                formqr.Disappearing += (sender2, e2) =>
+                {
+                    BOUTONFIN.IsEnabled = true;
+                };
+                Navigation.PushModalAsync(formqr);
             }
 
         }

@@ -23,7 +23,7 @@ namespace GestAIDMobile
 		private StackLayout welcomePanel;
 		public string idphone;
 		private Switch IsWriteable;
-		private Switch IsConnected;
+		private Switch IsConnected = new Switch();
 		private Switch IsNDEFSupported;
 		private readonly IDevice _device;
 		private Color _textColor;
@@ -45,9 +45,9 @@ namespace GestAIDMobile
 		async void anim()
 		{
 			const uint length = 600;
-			var width = mapic.Width;
 			while (true)
 			{
+				var width = mapic.Width;
 				await Task.WhenAll(
 					mapic.FadeTo(0, length, Easing.Linear),
 					mapic.TranslateTo(-width, mapic.X, length, Easing.CubicInOut)
@@ -182,16 +182,14 @@ namespace GestAIDMobile
 		}
 
 		/// <summary>
-		/// Opens the comment form modally and waits until it completes the task it was given, which
+		/// Opens the comment form modally and waits until its PageClosedTask completes, which
 		/// happens when the form closes.
 		/// </summary>
 		async Task OpenFormSuiviComm(string plecode,int idplan,string monclient)
 		{
-			var tcs = new TaskCompletionSource<bool>();
 			FormSuiviComm suiForm = new FormSuiviComm(new ViewModelSuiviComm(),plecode,Plan.IDPLAN, monclient);
-			suiForm.PageClosedTask = tcs.Task;
 			await Navigation.PushModalAsync(suiForm);
-			await tcs.Task;
+			await suiForm.PageClosedTask;
 		}
 
 
@@ -218,9 +216,9 @@ namespace GestAIDMobile
 				// after the location lookup or the dialogs.
 				DateTime DateHeurePtg = DateTime.Now;
 
-				// With no text record on the tag, nothing is recorded and the handlers stay
-				// detached.
-				if (macollection.Count != 0)
+				// With no text record on the tag, or no separator in it, nothing is recorded and
+				// the handlers stay detached.
+				if (macollection.Count != 0 && macollection[0].Split(macollection[0].Replace("Text: ", "").StartsWith("$$$") ? '8' : '#').Length > 1)
 				{
 					// Expects the first text record as "Text: <prefix>#<code>"; mytab[1] is the
 					// client code used everywhere below.
@@ -314,24 +312,23 @@ namespace GestAIDMobile
 												{
 													ViewModelSuiviarealiser f = new ViewModelSuiviarealiser();
 													f.Monidplan = Plan.IDPLAN;
-													await Navigation.PushModalAsync(new FormSuiviaRealiser(f, textmodif.Trim()));
+													await Application.Current.MainPage.Navigation.PushModalAsync(new FormSuiviaRealiser(f, textmodif.Trim()));
 												});
 
 												Device.BeginInvokeOnMainThread(async () =>
 												{
-													await Navigation.PushModalAsync(new FormSuiviComm(new ViewModelSuiviComm(), textmodif.Trim(), Plan.IDPLAN, textmodif.Trim()));
+													await Application.Current.MainPage.Navigation.PushModalAsync(new FormSuiviComm(new ViewModelSuiviComm(), textmodif.Trim(), Plan.IDPLAN, textmodif.Trim()));
 												});
 											}
 											Logger.Debug("Pointage affichage actes à réaliser");
 											Device.BeginInvokeOnMainThread(async () =>
 											{
 												ViewModelActesARealiser aarViewModel = new ViewModelActesARealiser();
-												await Navigation.PushModalAsync(new FormActesARealiser(aarViewModel, textmodif.Trim()));
+												await Application.Current.MainPage.Navigation.PushModalAsync(new FormActesARealiser(aarViewModel, textmodif.Trim()));
 											});
 											ViewModelHome HomeViewModel1 = new ViewModelHome();
 											// MainPage is replaced right away; the modals queued
-											// above are pushed afterwards onto this page's
-											// Navigation.
+											// above are pushed afterwards onto the new main page.
 											Application.Current.MainPage = new FormHome(HomeViewModel1);
 										}
 										else
@@ -399,7 +396,7 @@ namespace GestAIDMobile
 												// Only the "E" message has the boolean set to true;
 												// the two calls differ only in type, text and that
 												// flag.
-												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, ptg.Placode);
+												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, ptg.Placode);
 												monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, ptg.Placode);
 											}
 										}
@@ -454,19 +451,19 @@ namespace GestAIDMobile
 													{
 														ViewModelSuiviarealiser f = new ViewModelSuiviarealiser();
 														f.Monidplan = Plan.IDPLAN;
-														await Navigation.PushModalAsync(new FormSuiviaRealiser(f, textmodif.Trim()));
+														await Application.Current.MainPage.Navigation.PushModalAsync(new FormSuiviaRealiser(f, textmodif.Trim()));
 													});
 
 													Device.BeginInvokeOnMainThread(async () =>
 													{
-														await Navigation.PushModalAsync(new FormSuiviComm(new ViewModelSuiviComm(), textmodif.Trim(), Plan.IDPLAN, textmodif.Trim()));
+														await Application.Current.MainPage.Navigation.PushModalAsync(new FormSuiviComm(new ViewModelSuiviComm(), textmodif.Trim(), Plan.IDPLAN, textmodif.Trim()));
 													});
 												}
 												Logger.Debug("Pointage affichage actes à réaliser");
 												Device.BeginInvokeOnMainThread(async () =>
 												{
 													ViewModelActesARealiser aarViewModel = new ViewModelActesARealiser();
-													await Navigation.PushModalAsync(new FormActesARealiser(aarViewModel, textmodif.Trim()));
+													await Application.Current.MainPage.Navigation.PushModalAsync(new FormActesARealiser(aarViewModel, textmodif.Trim()));
 												});
 												ViewModelHome HomeViewModel1 = new ViewModelHome();
 												Application.Current.MainPage = new FormHome(HomeViewModel1);
@@ -514,7 +511,7 @@ namespace GestAIDMobile
 												DateTime ajouttroismoins = date.AddMinutes(-5);
 												if (datephone > ajoutcinq || datephone < ajouttroismoins)
 												{
-													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, ptg.Placode);
+													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, ptg.Placode);
 													monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, ptg.Placode);
 												}
 											}
@@ -570,19 +567,19 @@ namespace GestAIDMobile
 											{
 												ViewModelSuiviarealiser f = new ViewModelSuiviarealiser();
 												f.Monidplan = Plan.IDPLAN;
-												await Navigation.PushModalAsync(new FormSuiviaRealiser(f, textmodif.Trim()));
+												await Application.Current.MainPage.Navigation.PushModalAsync(new FormSuiviaRealiser(f, textmodif.Trim()));
 											});
 
 											Device.BeginInvokeOnMainThread(async () =>
 											{
-												await Navigation.PushModalAsync(new FormSuiviComm(new ViewModelSuiviComm(), textmodif.Trim(), Plan.IDPLAN, textmodif.Trim()));
+												await Application.Current.MainPage.Navigation.PushModalAsync(new FormSuiviComm(new ViewModelSuiviComm(), textmodif.Trim(), Plan.IDPLAN, textmodif.Trim()));
 											});
 										}
 										Logger.Debug("Pointage affichage actes à réaliser");
 										Device.BeginInvokeOnMainThread(async () =>
 										{
 											ViewModelActesARealiser aarViewModel = new ViewModelActesARealiser();
-											await Navigation.PushModalAsync(new FormActesARealiser(aarViewModel, textmodif.Trim()));
+											await Application.Current.MainPage.Navigation.PushModalAsync(new FormActesARealiser(aarViewModel, textmodif.Trim()));
 										});
 										ViewModelHome HomeViewModel1 = new ViewModelHome();
 										Application.Current.MainPage = new FormHome(HomeViewModel1);
@@ -630,7 +627,7 @@ namespace GestAIDMobile
 										DateTime ajouttroismoins = date.AddMinutes(-5);
 										if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
 										{
-											monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, ptg.Placode);
+											monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, ptg.Placode);
 											monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, ptg.Placode);
 										}
 									}
@@ -652,9 +649,9 @@ namespace GestAIDMobile
 							
 
 							}
-							catch
+							catch (Exception ex)
 							{
-
+								Logger.Error(ex, "Erreur");
 							}
 						}
 						#endregion
@@ -697,7 +694,7 @@ namespace GestAIDMobile
 										// missed; "Non" records nothing and only starts a sync.
 										if (await DisplayAlert("Information", "Vous avez oublié d'enregistrer le début de l'intervention, voulez-vous continuer?", "Oui", "Non"))
 										{
-											ViewModelActes f = new ViewModelActes(textmodif, DateTime.Now);
+											ViewModelActes f = new ViewModelActes(textmodif, DateHeurePtg);
 											// With AffacteFin set, no end record is written here;
 											// the task form opened gets the code and the scan time
 											// instead.
@@ -738,7 +735,7 @@ namespace GestAIDMobile
 													DateTime ajouttroismoins = date.AddMinutes(-5);
 													if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
 													{
-														monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
+														monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 														monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
 													}
 												}
@@ -821,7 +818,7 @@ namespace GestAIDMobile
 												DateTime ajouttroismoins = date.AddMinutes(-5);
 												if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
 												{
-													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
+													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 													monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
 												}
 											}
@@ -850,7 +847,7 @@ namespace GestAIDMobile
 												{
 													SuiviViewModel suivi = new SuiviViewModel(Plan.IDPLAN);
 													suivi.mondiplan = Plan.IDPLAN;
-													await Navigation.PushModalAsync(new SuiviPage(suivi));
+													await Application.Current.MainPage.Navigation.PushModalAsync(new SuiviPage(suivi));
 												});
 											}
 
@@ -910,7 +907,7 @@ namespace GestAIDMobile
 											DateTime ajouttroismoins = date.AddMinutes(-5);
 											if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
 											{
-												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
+												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 												monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
 											}
 										}

@@ -20,7 +20,7 @@ namespace GestAIDMobile
         public String idphone;
         private ObservableCollection<String> macollection = new ObservableCollection<String>();
         private Switch IsWriteable;
-        private Switch IsConnected;
+        private Switch IsConnected = new Switch();
         private Switch IsNDEFSupported;
 
         private ViewModelProgressBar _viewmodel = null;
@@ -108,7 +108,7 @@ namespace GestAIDMobile
 
                 macollection = readNDEFMEssage(e.NdefMessage);
 
-                if (macollection.Count != 0)
+                if (macollection.Count != 0 && macollection[0].Split(macollection[0].Replace("Text: ", "").StartsWith("$$$") ? '8' : '#').Length > 4)
                 {
                     String[] temp = macollection[0].Split('#');
                     string codeStructure="";
@@ -137,6 +137,8 @@ namespace GestAIDMobile
                                      await DisplayAlert("Inscription", "Une demande d'accès à été envoyée à l'organisation.", "Ok");
                                      ViewModelLoading vm = new ViewModelLoading();
                                      device.NewTag -= HandleNewTag;
+                                     device.TagConnected -= device_TagConnected;
+                                     device.TagDisconnected -= device_TagDisconnected;
                                      Application.Current.MainPage = new LoadingForm(vm);
                 }
                 else

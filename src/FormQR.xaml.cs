@@ -91,21 +91,19 @@ namespace GestAIDMobile
         }
 
         /// <summary>
-        /// Returns only after the pushed page completes the task it was given. This lets the caller
+        /// Returns only after the pushed page completes its PageClosedTask. This lets the caller
         /// wait for the page to close rather than just for the push.
         /// </summary>
         async Task OpenFormSuiviComm(string plecode, int idplan,string monclient)
         {
-            var tcs = new TaskCompletionSource<bool>();
 
             // The page receives Plan.IDPLAN, not the idplan argument, so Plan must be set before
             // the call.
             var page = new FormSuiviComm(new ViewModelSuiviComm(), plecode, Plan.IDPLAN,monclient);
-            page.PageClosedTask = tcs.Task;
 
             await Navigation.PushModalAsync(page);
 
-            await tcs.Task;
+            await page.PageClosedTask;
         }
 
         /// <summary>
@@ -629,10 +627,19 @@ namespace GestAIDMobile
 
         private async Task CheckHeureDecalageTelephone(TelConfig tc)
         {
-            // The check needs network access. A failed request throws inside the caller's
-            // background task, after the pointage has already been inserted.
-            NtpClient client = new NtpClient("fr.pool.ntp.org");
-            var response = await client.RequestTimeAsync();
+            // The check needs network access. A failed request is only logged, so the caller
+            // still sends the pointage already inserted.
+            RequestTimeResult response;
+            try
+            {
+                NtpClient client = new NtpClient("fr.pool.ntp.org");
+                response = await client.RequestTimeAsync();
+            }
+            catch (Exception ex)
+            {
+                LogManager.GetCurrentClassLogger().Error(ex, "Pointage check heure");
+                return;
+            }
 
             // NtpTime is UTC. It is converted to local time so it can be compared directly with
             // DateTime.Now.
@@ -650,7 +657,7 @@ namespace GestAIDMobile
                 // Two messages are queued: one of type "E" carrying both clock readings, and one
                 // of type "R" telling the worker that the structure has been informed. They go out
                 // with the next SendMessage call.
-                MakeJob.Instance._bd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + trowtrow + "; Heure réseau: " + twotwotwo, false, 0, false, "", true, tc.TempCodeAidant.Trim());
+                MakeJob.Instance._bd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + trowtrow + "; Heure réseau: " + mynewnowlocaltime, false, 0, false, "", true, tc.TempCodeAidant.Trim());
                 MakeJob.Instance._bd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, tc.TempCodeAidant.Trim());
 
             }

@@ -1,5 +1,5 @@
 // Stands in for Poz1.NFCForms (package not served here): reads the tag the Android stand-in put
-// in the intent and raises NewTag on the UI thread.
+// in the intent and raises TagConnected then NewTag on the UI thread.
 using System;
 using Android.Content;
 using Android.Nfc;
@@ -31,8 +31,8 @@ namespace Poz1.NFCForms.Droid
         public bool IsAvailable => ((NfcManager)Android.App.Application.Context.GetSystemService(Context.NfcService)).DefaultAdapter != null;
 
         public event EventHandler<NfcFormsTag> NewTag;
-        // Never raised: only NewTag is.
         public event EventHandler<NfcFormsTag> TagConnected;
+        // Never raised: the tag is not taken away.
         public event EventHandler<NfcFormsTag> TagDisconnected;
 
         public void OnNewIntent(object sender, Intent intent)
@@ -44,7 +44,11 @@ namespace Poz1.NFCForms.Droid
                 IsNdefSupported = tag.NdefMessage != null,
                 NdefMessage = tag.NdefMessage == null ? null : NdefMessage.FromByteArray(tag.NdefMessage)
             };
-            Device.BeginInvokeOnMainThread(() => NewTag?.Invoke(this, nfcTag));
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                TagConnected?.Invoke(this, nfcTag);
+                NewTag?.Invoke(this, nfcTag);
+            });
         }
     }
 }

@@ -63,6 +63,7 @@ namespace GestAIDMobile.Tests
                 tel.Attendre("=== FormPremiereSynchro");
                 tel.Taper("[Scanner un badge NFC]").Commande("nfc");
                 tel.Attendre("ALERT Information: La puce NFC n'est pas paramétrée");
+                tel.Commande("ok", "nfc STRUCT1#x#x").Attendre("ALERT Information: La puce NFC n'est pas paramétrée");
                 tel.Commande("ok", "nfc $$$" + c.encrypte("STRUCT1#x#x#x#" + url));
                 tel.Attendre("ALERT Inscription: Une demande d'accès à été envoyée à l'organisation.");
                 org.Recu("InscriptionGestaidMobile phone=telephone-nfc structure=STRUCT1 acceptée");

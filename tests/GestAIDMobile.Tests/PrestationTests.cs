@@ -33,6 +33,10 @@ namespace GestAIDMobile.Tests
                 {
                     tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
                     tel.Taper("[Début d'intervention]").Attendre("=== FormNFC");
+                    // A tag with no separator records nothing.
+                    tel.Commande("nfc bonjour", "back").Attendre("=== FormDebFinInter");
+                    Assert.DoesNotContain("[exception]", tel.Sortie);
+                    tel.Taper("[Début d'intervention]").Attendre("=== FormNFC");
                     tel.Commande("nfc x#C003#x#x#x");
                     Assert.Matches(@"Début de prestation enregistrée à \d\d:\d\d pour DUPONT Marie chez FONTAINE Lucie",
                         tel.Attendre("Début de prestation enregistrée"));
@@ -71,6 +75,9 @@ namespace GestAIDMobile.Tests
                 using (var tel = Telephone.Inscrit("telephone-nfc", org))
                 {
                     tel.Taper("[Réalisation]").Attendre("=== FormDebFinInter");
+                    // Leaving the scan page gives the start button back.
+                    tel.Taper("[Début d'intervention]").Attendre("=== FormQR");
+                    tel.Commande("back").Attendre("=== FormDebFinInter");
                     tel.Taper("[Début d'intervention]").Attendre("=== FormQR");
                     tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
                     tel.Commande("scan " + Telephone.ImageQr("x#C003#x#x#x"));
