@@ -57,7 +57,7 @@ namespace GestAIDMobile
             var AI = this.FindByName<ActivityIndicator>("AI");
             if(!AI.IsVisible)
             {
-                base.OnBackButtonPressed();
+                return base.OnBackButtonPressed();
             }
             return true;
         }

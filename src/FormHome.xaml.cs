@@ -117,8 +117,8 @@ namespace GestAIDMobile
                                                    + "Position GPS(latitude-longitude): " + lati.ToString() + "-" + longi.ToString(), false, 0, false, "",false,ca);
                 TELCONTACT	c = MakeJob.Instance._bd.getDetresse();
 
-                // Each of the three steps has its own empty catch, so a failed send still goes on
-                // to the call, and a failed location still goes on to the send.
+                // Each of the three steps has its own catch, so a failed send still goes on to the
+                // call, and a failed location still goes on to the send; a failed call is told.
                 try
                 {
                     BKGservice bkg = new BKGservice();
@@ -132,7 +132,10 @@ namespace GestAIDMobile
                     // above.
                     phoneDialer.MakeQuickCall(c.Telephone1);
                 }
-                catch { }
+                catch
+                {
+                    await DisplayAlert("Alerte", "L'appel de détresse n'a pas pu être passé", "OK");
+                }
             }
 
         }
@@ -485,6 +488,7 @@ namespace GestAIDMobile
                 if ((resultlocation == false) || (gpsturnedon == false))
                 {
                     await DisplayAlert("Accès refusé", "Vous devez activer votre localisation pour efféctuer une réalisation", "OK");
+                    BTN_Enregistrement.IsEnabled = true;
                     return;
                 }
 
@@ -509,7 +513,9 @@ namespace GestAIDMobile
                 }
                 else
                 {
-                    await Navigation.PushModalAsync(new FormQR("F"));
+                    var FQ = new FormQR("F");
+                    FQ.Disappearing += (sender2, e2) => { BTN_Enregistrement.IsEnabled = true; };
+                    await Navigation.PushModalAsync(FQ);
                 }
             }
 
@@ -552,8 +558,8 @@ namespace GestAIDMobile
 
             btnNO.Clicked += (sender, args) =>
             {
-                tcs.SetResult(false);
-                Navigation.PopModalAsync();
+                if (tcs.TrySetResult(false))
+                    Navigation.PopModalAsync();
             };
 
             var btnOK = new Button { Text = "OUI JE VEUX FAIRE UN APPEL DE DETRESSE",
@@ -564,8 +570,8 @@ namespace GestAIDMobile
 
             btnOK.Clicked += async (sender, args) =>
             {
-                tcs.SetResult(true);
-                await Navigation.PopModalAsync();
+                if (tcs.TrySetResult(true))
+                    await Navigation.PopModalAsync();
             };
 
             var layout2 = new StackLayout{

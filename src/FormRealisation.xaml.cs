@@ -93,6 +93,7 @@ namespace GestAIDMobile
         public async void Onclickvalide(Object sender, EventArgs args)
         {
             string nomaide;
+            ((Button)sender).IsEnabled = false;
 
             // Alert and return home are queued on the UI thread; the record is written on a
             // background thread so the location wait does not hold the screen.

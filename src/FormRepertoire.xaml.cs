@@ -16,14 +16,14 @@ namespace GestAIDMobile
                
                 // Contacts are filled and sorted before the view model is bound, so the page first
                 // shows an already sorted list.
+                _viewModel = (vm);                
                 vm.RempliClients();
                 vm.triContact();
-                _viewModel = (vm);                
                 BindingContext = _viewModel;
             }
             catch
             {
-                // If filling or sorting throws, the view model is never stored or bound, and this
+                // If filling or sorting throws, the view model is stored but not bound, and this
                 // alert is the only result.
                 DisplayAlert("Erreur", "Erreur de récupération du répertoire", "OK");
             }

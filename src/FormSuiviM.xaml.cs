@@ -53,8 +53,8 @@ namespace GestAIDMobile
             {
                 Title = " Choisir une réponse dans la liste:"
             };
-            // The picker is filled once, with the choices of the question at position 0. Next and
-            // Previous do not reload it.
+            // The picker is filled with the choices of the question at position 0. Next and
+            // Previous reload it.
             for (int i =0;i< _vm.listesuivi[maspositiondanslederoule].listesuiviChoix.Count; i++)
                 picker.Items.Add(_vm.listesuivi[maspositiondanslederoule].listesuiviChoix[i].DESCRIPTIONreponse);
 
@@ -145,21 +145,23 @@ namespace GestAIDMobile
             if (currentLayout != null)
             {
                 View first = currentLayout.Children[0];
-                // Each click flips the visibility of the label and of every nested StackLayout, so
-                // two clicks bring back the original state.
-                first.IsVisible = !first.IsVisible;
+                // The label and every nested StackLayout stay shown.
+                first.IsVisible = true;
                 Label lblquestion = currentLayout.Children[0] as Label;
                 if (lblquestion != null)
                 {
                     lblquestion.Text = _vm.listesuivi[maspositiondanslederoule].DESCRIPTION;
                 }
 
-                Picker mypicker = currentLayout.Children[1] as Picker;
+                Picker mypicker = ((StackLayout)currentLayout.Children[1]).Children[0] as Picker;
+                mypicker.Items.Clear();
+                foreach (var choix in _vm.listesuivi[maspositiondanslederoule].listesuiviChoix)
+                    mypicker.Items.Add(choix.DESCRIPTIONreponse);
 
                 for (int i = 0; i < currentLayout.Children.Count; i++)
                 {
                     StackLayout sl = currentLayout.Children[i] as StackLayout;
-                    if (sl != null) sl.IsVisible = !sl.IsVisible;
+                    if (sl != null) sl.IsVisible = true;
                 }
             }
         }
@@ -176,17 +178,22 @@ namespace GestAIDMobile
             if (currentLayout != null)
             {
                 View first = currentLayout.Children[0];
-                first.IsVisible = !first.IsVisible;
+                first.IsVisible = true;
                 Label lblquestion = currentLayout.Children[0] as Label;
                 if (lblquestion != null)
                 {
                     lblquestion.Text = _vm.listesuivi[maspositiondanslederoule].DESCRIPTION;
                 }
 
+                Picker mypicker = ((StackLayout)currentLayout.Children[1]).Children[0] as Picker;
+                mypicker.Items.Clear();
+                foreach (var choix in _vm.listesuivi[maspositiondanslederoule].listesuiviChoix)
+                    mypicker.Items.Add(choix.DESCRIPTIONreponse);
+
                 for (int i = 0; i < currentLayout.Children.Count; i++)
                 {
                     StackLayout sl = currentLayout.Children[i] as StackLayout;
-                    if (sl != null) sl.IsVisible = !sl.IsVisible;
+                    if (sl != null) sl.IsVisible = true;
                 }
             }
         }
@@ -196,9 +203,8 @@ namespace GestAIDMobile
             await Navigation.PopModalAsync();
 
 
-            // The result is set only after the modal page is popped. A TaskCompletionSource
-            // accepts SetResult once, and any later call throws InvalidOperationException.
-            tcs.SetResult(true);
+            // The result is set only after the modal page is popped; a second tap leaves it set.
+            tcs.TrySetResult(true);
         }
 
 

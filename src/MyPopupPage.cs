@@ -68,12 +68,12 @@ namespace GestAIDMobile
         }
 
         /// <summary>
-        /// Pops the popup itself and returns false, so default back handling still runs.
+        /// Pops the popup itself and returns true, so default back handling does not also run.
         /// </summary>
         protected override bool OnBackButtonPressed()
 		{
 			Navigation.PopModalAsync();
-			return false;
+			return true;
 		}
 
     }

@@ -103,6 +103,11 @@ namespace GestAIDMobile.Tests
                 org.Recu("sendmessage2 phone=telephone-nfc codeaidant=S001 rappel=false motif=0 texte=Au secours ! Message de detresse envoyé par DUPONT Marie, code aidant: S001. Position GPS(latitude-longitude): 48.5734-7.7521");
                 lock (org.Serveur.Recus)
                     Assert.Single(org.Serveur.Recus, r => r.Contains("Au secours"));
+
+                // With no distress contact, the worker is told that no call was placed.
+                tel.Base("delete from TELCONTACT where TypeContact = 'D'");
+                tel.Taper("[DATI]").Attendre("Dispositif d’Alarme du Travailleur Isolé");
+                tel.Taper("[OUI JE VEUX FAIRE UN APPEL DE DETRESSE]").Attendre("ALERT Alerte: L'appel de détresse n'a pas pu être passé");
             }
         }
 

@@ -186,6 +186,9 @@ namespace GestAIDMobile.Tests
             using (var tel = Telephone.Inscrit("telephone-qr", org))
             {
                 var qr = Telephone.ImageQr("x#C004#x#x#x");
+                // Leaving the scan page gives the button back.
+                tel.Taper("[Réalisation]").Attendre("=== FormQR");
+                tel.Commande("back").Attendre("=== FormHome");
                 tel.Taper("[Réalisation]").Attendre("=== FormQR");
                 tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
                 tel.Commande("scan " + qr).Attendre("=== FormRealisationAS");
@@ -209,6 +212,8 @@ namespace GestAIDMobile.Tests
                 {
                     sansGps.Attendre("=== FormHome");
                     sansGps.Taper("[Réalisation]").Attendre("ALERT Accès refusé: Vous devez activer votre localisation");
+                    sansGps.Commande("ok");
+                    sansGps.Taper("[Réalisation]").Attendre("ALERT Accès refusé");
                 }
             }
         }

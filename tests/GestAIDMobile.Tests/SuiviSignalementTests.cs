@@ -104,6 +104,10 @@ namespace GestAIDMobile.Tests
                 tel.Taper("Chute | [Choisir]");
                 Assert.Contains("Chute | [Retirer]", tel.Ecran());
 
+                // Back closes the popup alone.
+                tel.Taper("[Valider]").Attendre("=== MyPopupPage");
+                tel.Commande("back").Attendre("=== FChxSignalement");
+                Assert.DoesNotContain("back not handled", tel.Sortie);
                 tel.Taper("[Valider]").Attendre("=== MyPopupPage");
                 tel.Commande("type " + tel.Numero("Editor") + " Tombée dans la salle de bain");
                 tel.Taper("[Valider]").Attendre("Signalement transmis");
