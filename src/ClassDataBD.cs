@@ -476,14 +476,14 @@ namespace GestAIDMobile
             try
             {
                 string sql = "select * from TELPLANACTE where IDPLAN = ? and Numacte=?";
-                var data = this.database.Query<TELPLANACTE>(sql, code).FirstOrDefault();
+                var data = this.database.Query<TELPLANACTE>(sql, id, code).FirstOrDefault();
 
-                object scel = data.IDPLAN;
-                this.database.Delete<TELPLANACTE>(Int32.Parse(id));
+                object scel = data.IDPLAACT;
+                this.database.Delete<TELPLANACTE>(scel);
             }
             catch (Exception e)
             {
-
+                return 0;
             }
             return 1;
         }
@@ -577,13 +577,13 @@ namespace GestAIDMobile
             string sql = "select * from TELCONTACT where Plecode = ?";
             var data = this.database.Query<TELCONTACT>(sql, plecode).FirstOrDefault();
             int id = 0;
-            id = data.ID;
+            id = data?.ID ?? 0;
 
             // Parses the name's first letter below, so an empty Nomprenom throws
-            // ArgumentOutOfRangeException. A missing contact for plecode throws before that.
-            if (data.ID.ToString() == null)
+            // ArgumentOutOfRangeException. A missing contact for plecode is looked up by name.
+            if (data == null)
             {
-                sql = "select * from TELCONTACT where Nomprenom = ?";
+                sql = "select * from TELCONTACT where NomPrenomContact = ?";
                 var data2 = this.database.Query<TELCONTACT>(sql, Nomprenom).FirstOrDefault();
                 id = 0;
                 id = data2.ID;

@@ -17,10 +17,11 @@ namespace GestAIDMobile.Droid
         /// </summary>
         public bool PlayMp3File(string fileName)
         {
+            _mediaPlayer?.Release();
             switch (fileName)
             {
                 case "notif.mp3":
-                    // Each call replaces the previous player without releasing it.
+                    // Each call releases the previous player before replacing it.
                     _mediaPlayer = Android.Media.MediaPlayer.Create(Android.App.Application.Context, Resource.Raw.notif);
                     _mediaPlayer.Start();
                     break;
@@ -51,6 +52,7 @@ namespace GestAIDMobile.Droid
         /// </summary>
         public bool PlayWavFile(string fileName)
         {
+            _mediaPlayer?.Release();
             _mediaPlayer = Android.Media.MediaPlayer.Create(Android.App.Application.Context, Resource.Raw.notif);
             _mediaPlayer.Start();
             return true;

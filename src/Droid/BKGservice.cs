@@ -87,28 +87,29 @@ namespace GestAIDMobile.Droid
                     {
                         bitlocalisation = bd.rtbool(valconf[26]);
                     }
-                    // Field 24 switches to HTTP. Only the exact lowercase text "true" enables it,
-                    // and otherwise ishttp stays false.
-                    if (valconf[24] != null && valconf[24].Replace("\n", "").TrimEnd() == "true")
+                    // Field 24 switches to HTTP. "true" in any case enables it, and otherwise ishttp
+                    // stays false.
+                    if (valconf[24] != null && valconf[24].Replace("\n", "").TrimEnd().Equals("true", StringComparison.OrdinalIgnoreCase))
                     {
                         bd.updatetelwshttp(nomws);
                         ishttp = Boolean.Parse(valconf[24].Replace("\n", "").TrimEnd());
                     }
 
-                    // The old configuration row is deleted before the new one is parsed and
-                    // inserted. If an int.Parse in the insert throws, the phone is left with no
-                    // configuration row. TestIf_RaZ then reports 1 and dorefresh runs the
-                    // first-time setup.
+                    // The old configuration row is deleted and the new one parsed and inserted in
+                    // one transaction. If an int.Parse in the insert throws, the old row stays.
+                    bd.database.BeginTransaction();
                     bd.delconf();
                     // Field 14 is not used here. The code of the current staff member is stored in
                     // its place, and field 14 goes to updatetelws.
                     bd.insertTelConfig(valconf[0], bd.rtbool(valconf[1]), valconf[2], bd.rtbool(valconf[3]), bd.rtbool(valconf[4]), int.Parse(valconf[5]), bd.rtbool(valconf[6]), int.Parse(valconf[7]), bd.rtbool(valconf[8]), int.Parse(valconf[9]), int.Parse(valconf[10]), bd.rtbool(valconf[11]), bd.rtbool(valconf[12]), bd.rtbool(valconf[13]), codeaidantencours, int.Parse(valconf[15]), int.Parse(valconf[16]), bd.rtbool(valconf[17]), int.Parse(valconf[18]), bd.rtbool(valconf[19]), bd.rtbool(valconf[20]), bd.rtbool(valconf[21]), bd.rtbool(valconf[22]), bd.rtbool(valconf[23]), ishttp, bitnotif, bitlocalisation);
+                    bd.database.Commit();
                     bd.updatetelws(nomws);
                 }
             }
             catch (Exception ex)
             {
-
+                bd.database.Rollback();
+                Logger.Error(ex, "Erreur synchro configuration");
             }
         }
 
@@ -241,10 +242,10 @@ namespace GestAIDMobile.Droid
                                 lstacte.Add(acte);
                                 break;
                             case "M":
-                                bd.updatetelacte(valcli[0].TrimEnd(), valcli[1].TrimEnd(), bd.rtbool(valcli[2].TrimEnd()), bd.rtbool(valcli[2].TrimEnd()));
+                                bd.updatetelacte(valcli[0].TrimEnd().Replace("\n", ""), valcli[1].TrimEnd(), bd.rtbool(valcli[2].TrimEnd()), bd.rtbool(valcli[2].TrimEnd()));
                                 break;
                             case "S":
-                                bd.supprunacte(valcli[0].TrimEnd());
+                                bd.supprunacte(valcli[0].TrimEnd().Replace("\n", ""));
                                 break;
                         }
                     }
@@ -986,8 +987,7 @@ namespace GestAIDMobile.Droid
 
         // Runs a single sync step chosen by typedemande. It returns 0 in every case, including
         // when there is no device ID or no web service configured, so the result carries no
-        // status. maconfig is not null-checked for the suivi and signalement cases, which
-        // dereference it.
+        // status. Without a configuration row the suivi and signalement steps do not run.
         public int doselectrefresh(string typedemande)
         {
             ClassDataBD bd = MakeJob.Instance._bd;
@@ -1041,9 +1041,8 @@ namespace GestAIDMobile.Droid
                         docontact(bd, servi, mastruct, idphone, codeaidantencours);
                         break;
                     case "SENDSUIVI":
-                        // When the configuration row is missing, maconfig is null and this throws
-                        // NullReferenceException.
-                        if (maconfig.suivi)
+                        // When the configuration row is missing, maconfig is null and nothing runs.
+                        if (maconfig?.suivi == true)
                         {
                             dosendSuivi(bd, servi, mastruct, idphone, codeaidantencours);
                             doclearsuivi(bd, servi);
@@ -1051,7 +1050,7 @@ namespace GestAIDMobile.Droid
                         }
                         break;
                     case "SENDSIGNAL":
-                        if (maconfig.signalement)
+                        if (maconfig?.signalement == true)
                         {
                             dosendSignalement(bd, servi, mastruct, idphone, codeaidantencours);
                             doclearsendsignalement(bd, servi);
@@ -1066,7 +1065,7 @@ namespace GestAIDMobile.Droid
                         dogetplan(bd, servi, mastruct, idphone, codeaidantencours);
                         dogetplantache(bd, servi, mastruct, idphone, codeaidantencours);
                         docgetplanmission(bd, servi, mastruct, idphone, codeaidantencours);
-                        if (maconfig.signalement)
+                        if (maconfig?.signalement == true)
                         {
                             doprepsignalement(bd, servi, mastruct, idphone, codeaidantencours);
                             doGetsignalement(bd, servi, mastruct, idphone);
@@ -1074,7 +1073,7 @@ namespace GestAIDMobile.Droid
                             doclearsendsignalement(bd, servi);
                         }
 
-                        if (maconfig.suivi)
+                        if (maconfig?.suivi == true)
                         {
                             doprepsuivi(bd, servi, mastruct, idphone);
                             doprepsuiviQ(bd, servi, mastruct, idphone);
@@ -1212,13 +1211,12 @@ namespace GestAIDMobile.Droid
 
         }
 
-        // This is async void, so callers cannot await it and exceptions escaping it are not
-        // observed by a caller. Each sync step after the optional position report has its own
-        // try/catch so that one failing step does not stop the rest. The order is configuration,
-        // staff, clients, care tasks, contacts, outgoing messages and check-ins, planning,
-        // planning tasks, mission sheets, reasons, then incoming messages, then follow-ups and
-        // incident reports when enabled.
-        public async void dorefresh()
+        // Callers can await the returned task, which completes when every step has run. Each
+        // sync step after the optional position report has its own try/catch so that one failing
+        // step does not stop the rest. The order is configuration, staff, clients, care tasks,
+        // contacts, outgoing messages and check-ins, planning, planning tasks, mission sheets,
+        // reasons, then incoming messages, then follow-ups and incident reports when enabled.
+        public async Task dorefresh()
         {
             ClassDataBD bd = MakeJob.Instance._bd;
             Telws ws = bd.gettelws();
@@ -1288,11 +1286,10 @@ namespace GestAIDMobile.Droid
                         {
                             bd.insertMsg(codeaidantencours, DateTime.Parse(DateTime.Now.ToShortDateString()), "R", "Bienvenue", false, true, "GestAID", true);
                         }
-                        // From here on codeaidantencours is always TempCodeAidant, even when
-                        // CodeAidant was set. Every later sync step therefore uses the temporary
-                        // code, and it can be empty. This line is reached only when comptemess and
-                        // insertMsg do not throw.
-                        codeaidantencours = maconfig.TempCodeAidant;
+                        // Without a CodeAidant, every later sync step uses the temporary code; with
+                        // one, the code chosen above stays.
+                        if (maconfig.CodeAidant.TrimEnd() == "")
+                            codeaidantencours = maconfig.TempCodeAidant;
                     }
                     catch(Exception EX)
                     {
@@ -1573,10 +1570,9 @@ namespace GestAIDMobile.Droid
                         bitlocalisation = bd.rtbool(valconf[26]);
                     }
 
-                    // The comparison here is with "True", while doconf compares with "true". The
-                    // flag is read only when the server sends the matching case. Boolean.Parse
-                    // accepts either case.
-                    if (valconf[24] != null && valconf[24].Replace("\n", "").TrimEnd() == "True")
+                    // "true" in any case enables the flag, as in doconf; Boolean.Parse accepts
+                    // either case.
+                    if (valconf[24] != null && valconf[24].Replace("\n", "").TrimEnd().Equals("true", StringComparison.OrdinalIgnoreCase))
                     {
                         bd.updatetelwshttp(nomws);
                         ishttp = Boolean.Parse(valconf[24].Replace("\n", "").TrimEnd());
@@ -1589,7 +1585,7 @@ namespace GestAIDMobile.Droid
             }
             catch (Exception ex)
             {
-
+                Logger.Error(ex, "Erreur première configuration");
             }
         }
 
@@ -1608,10 +1604,7 @@ namespace GestAIDMobile.Droid
                 {
                     Android.Widget.Toast.MakeText(this, "Synchro en cours...", Android.Widget.ToastLength.Long).Show();
                 });
-                // dorefresh is async void, so this task completes at dorefresh's first await
-                // rather than at its end. With LocalisationGPS equal to 2, "Synchro terminée" and
-                // the end log can therefore appear while the geolocation call and every later sync
-                // step are still running.
+                // The task completes when dorefresh has run every step.
                 await Task.Run(() => dorefresh());
                 Device.BeginInvokeOnMainThread(() =>
                 {

@@ -39,12 +39,12 @@ namespace GestAIDMobile.Droid
         private Android.Views.View mLayout; 
 
         /// <summary>
-        /// The alarm counts as already set if a broadcast PendingIntent for the service intent
+        /// The alarm counts as already set if the service PendingIntent that ScheduleUpdates makes
         /// exists; NoCreate makes this a lookup that returns null instead of creating one.
         /// </summary>
         private Boolean IsAlarmSet()
         {
-            return (PendingIntent.GetBroadcast(this, 0, GestaidServiceIntent, PendingIntentFlags.NoCreate) != null);
+            return (PendingIntent.GetService(this, 0, GestaidServiceIntent, PendingIntentFlags.NoCreate) != null);
         }
 
         /// <summary>

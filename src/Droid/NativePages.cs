@@ -14,13 +14,15 @@ namespace GestAIDMobile.Droid
         }
 
         /// <summary>
-        /// Opens the Intune Company Portal app through its launch intent from the package manager.
+        /// Opens the Intune Company Portal app through its launch intent from the package manager;
+        /// does nothing when the app is not installed.
         /// </summary>
         public void StartAc()
         {
             Intent launchIntent = Android.App.Application.Context.PackageManager.GetLaunchIntentForPackage("com.microsoft.windowsintune.companyportal");
 
-            Forms.Context.StartActivity(launchIntent);
+            if (launchIntent != null)
+                Forms.Context.StartActivity(launchIntent);
         }
 
         public void StartActivityInAndroid()

@@ -171,12 +171,12 @@ namespace GestAIDMobile.Service
                             }
                         case "M":
                             {
-                                _bd.updatetelacte(row[0].TrimEnd(), row[1].TrimEnd(), _bd.rtbool(row[2].TrimEnd()), _bd.rtbool(row[2].TrimEnd()));
+                                _bd.updatetelacte(row[0].TrimEnd().Replace("\n", ""), row[1].TrimEnd(), _bd.rtbool(row[2].TrimEnd()), _bd.rtbool(row[2].TrimEnd()));
                                 break;
                             }
                         case "S":
                             {
-                                _bd.supprunacte(row[0].TrimEnd());
+                                _bd.supprunacte(row[0].TrimEnd().Replace("\n", ""));
                                 break;
                             }
                     }
@@ -245,7 +245,7 @@ namespace GestAIDMobile.Service
                 if (tabconfig[25] != null) { if ((tabconfig[25].Replace("\n", "").TrimEnd()) == "true") { _bd.updatetelwshttp(cryptpass); } } }
                 // Every branch below rebuilds the config row the same way: delete, then insert
                 // with the current _codeAidant kept in place of field 14.
-                if (_codeAidant != "")
+                if (!string.IsNullOrEmpty(_codeAidant))
                 {
                     if (_codeAidant.TrimEnd() != tabconfig[0].TrimEnd())
                     {
@@ -696,12 +696,12 @@ namespace GestAIDMobile.Service
                         {
                             if (Config.TempCodeAidant.TrimEnd() != "")
                             {
-                                var test = Config.TempCodeAidant;
+                                _codeAidant = Config.TempCodeAidant;
                             }
                         }
                         else
                         {
-                            var test = Config.CodeAidant;
+                            _codeAidant = Config.CodeAidant;
                         }
                 }
 

@@ -152,7 +152,7 @@ namespace Android.App
 
     public class PendingIntent : Java.Lang.Object
     {
-        static readonly HashSet<string> broadcasts = new HashSet<string>();
+        static readonly HashSet<string> services = new HashSet<string>();
 
         PendingIntent(Intent intent)
         {
@@ -161,26 +161,21 @@ namespace Android.App
 
         internal Intent Intent { get; }
 
-        // With NoCreate only a lookup: null unless a broadcast for the same request and intent was made.
-        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
-        {
-            var key = requestCode + " " + intent;
-            lock (broadcasts)
-            {
-                if ((flags & PendingIntentFlags.NoCreate) != 0 && !broadcasts.Contains(key))
-                    return null;
-                broadcasts.Add(key);
-            }
-            return new PendingIntent(intent);
-        }
-
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
             return new PendingIntent(intent);
         }
 
+        // With NoCreate only a lookup: null unless one for the same request and intent was made.
         public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
+            var key = requestCode + " " + intent;
+            lock (services)
+            {
+                if ((flags & PendingIntentFlags.NoCreate) != 0 && !services.Contains(key))
+                    return null;
+                services.Add(key);
+            }
             return new PendingIntent(intent);
         }
     }

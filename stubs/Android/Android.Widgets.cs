@@ -74,5 +74,9 @@ namespace Android.Media
         {
             Console.WriteLine("[sound] " + name);
         }
+
+        public void Release()
+        {
+        }
     }
 }

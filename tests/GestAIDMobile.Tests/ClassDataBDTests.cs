@@ -37,5 +37,24 @@ namespace GestAIDMobile.Tests
             Assert.Equal(new[] { "C1", "C3" }, restants);
             Assert.Equal("C3", bd.GetPointagetosend().Single().Plecode);
         }
+
+        [Fact]
+        public void SuppressionTacheEtMiseAJourContact()
+        {
+            var bd = NouvelleBase();
+            bd.database.DeleteAll<TELPLANACTE>();
+            bd.database.DeleteAll<TELCONTACT>();
+            bd.database.Insert(new TELPLANACTE { IDPLAN = 7, Numacte = "REP" });
+            bd.database.Insert(new TELPLANACTE { IDPLAN = 7, Numacte = "MEN" });
+            bd.database.Insert(new TELPLANACTE { IDPLAN = 8, Numacte = "REP" });
+            Assert.Equal(1, bd.supprunetache("7", "REP"));
+            Assert.Equal(0, bd.supprunetache("7", "REP"));
+            Assert.Equal(new[] { "7 MEN", "8 REP" }, bd.database.Table<TELPLANACTE>().ToList().Select(t => t.IDPLAN + " " + t.Numacte).OrderBy(t => t));
+
+            // A contact no longer found by its client code is found by its name.
+            bd.database.Insert(new TELCONTACT { NomPrenomContact = "Fille", Telephone1 = "01", Plecode = "C1", FirstLetter = "F" });
+            bd.updatetelcontact("Fille", "02", "", "C", "C2");
+            Assert.Equal("02 C2", bd.database.Table<TELCONTACT>().ToList().Select(c => c.Telephone1 + " " + c.Plecode).Single());
+        }
     }
 }

@@ -145,6 +145,11 @@ namespace GestAIDMobile.Tests
                 // S001's messages: the welcome one and the one from the planning office.
                 Assert.Equal("GestAID Planning", tel.Base("select group_concat(UserBO, ' ') from TELMsg where placode = 'S001'"));
 
+                // A configuration the phone can't read leaves the stored one in place.
+                org.Configurer("telephone-nfc", "DelaiSynchro", "x");
+                tel.Taper("[Synchroniser]").Attendre("[sound] lezap");
+                Assert.Equal("1 15", tel.Base("select count(*) || ' ' || min(DelaiSynchro) from TelConfig"));
+
                 org.Serveur.Stop();
                 tel.Taper("[Synchroniser]").Attendre("ALERT Anomalie: Réseau instable, réessayez ultérieurement");
             }
