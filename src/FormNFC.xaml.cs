@@ -387,7 +387,7 @@ namespace GestAIDMobile
 											var service = new Yort.Ntp.NtpClient("fr.pool.ntp.org");
 											var time = await service.RequestTimeAsync();
 											DateTime date = TimeZoneInfo.ConvertTimeFromUtc(time.NtpTime, TimeZoneInfo.Local);
-											DateTime datentp = time.NtpTime;
+											DateTime datentp = date;
 											DateTime datephone = DateTime.Now;
 											DateTime ajoutcinq = date.AddMinutes(5);
 											DateTime ajouttroismoins = date.AddMinutes(-5);
@@ -396,7 +396,7 @@ namespace GestAIDMobile
 												// Only the "E" message has the boolean set to true;
 												// the two calls differ only in type, text and that
 												// flag.
-												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, ptg.Placode);
+												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, ptg.Placode);
 												monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, ptg.Placode);
 											}
 										}
@@ -505,13 +505,13 @@ namespace GestAIDMobile
 												var service = new Yort.Ntp.NtpClient("fr.pool.ntp.org");
 												var time = await service.RequestTimeAsync();
 												DateTime date = TimeZoneInfo.ConvertTimeFromUtc(time.NtpTime, TimeZoneInfo.Local);
-												DateTime datentp = time.NtpTime;
+												DateTime datentp = date;
 												DateTime datephone = DateTime.Now;
 												DateTime ajoutcinq = date.AddMinutes(5);
 												DateTime ajouttroismoins = date.AddMinutes(-5);
 												if (datephone > ajoutcinq || datephone < ajouttroismoins)
 												{
-													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, ptg.Placode);
+													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, ptg.Placode);
 													monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, ptg.Placode);
 												}
 											}
@@ -621,13 +621,13 @@ namespace GestAIDMobile
 										var service = new Yort.Ntp.NtpClient("fr.pool.ntp.org");
 										var time = await service.RequestTimeAsync();
 										DateTime date = TimeZoneInfo.ConvertTimeFromUtc(time.NtpTime, TimeZoneInfo.Local);
-										DateTime datentp = time.NtpTime;
+										DateTime datentp = date;
 										DateTime datephone = DateTime.Now;
 										DateTime ajoutcinq = date.AddMinutes(5);
 										DateTime ajouttroismoins = date.AddMinutes(-5);
 										if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
 										{
-											monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, ptg.Placode);
+											monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, ptg.Placode);
 											monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, ptg.Placode);
 										}
 									}
@@ -729,13 +729,13 @@ namespace GestAIDMobile
 													var service = new Yort.Ntp.NtpClient("fr.pool.ntp.org");
 													var time = await service.RequestTimeAsync();
 													DateTime date = TimeZoneInfo.ConvertTimeFromUtc(time.NtpTime, TimeZoneInfo.Local);
-													DateTime datentp = time.NtpTime;
+													DateTime datentp = date;
 													DateTime datephone = DateTime.Now;
 													DateTime ajoutcinq = date.AddMinutes(5);
 													DateTime ajouttroismoins = date.AddMinutes(-5);
 													if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
 													{
-														monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
+														monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 														monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
 													}
 												}
@@ -812,13 +812,13 @@ namespace GestAIDMobile
 												var service = new Yort.Ntp.NtpClient("fr.pool.ntp.org");
 												var time = await service.RequestTimeAsync();
 												DateTime date = TimeZoneInfo.ConvertTimeFromUtc(time.NtpTime, TimeZoneInfo.Local);
-												DateTime datentp = time.NtpTime;
+												DateTime datentp = date;
 												DateTime datephone = DateTime.Now;
 												DateTime ajoutcinq = date.AddMinutes(5);
 												DateTime ajouttroismoins = date.AddMinutes(-5);
 												if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
 												{
-													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
+													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 													monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
 												}
 											}
@@ -901,13 +901,13 @@ namespace GestAIDMobile
 											var service = new Yort.Ntp.NtpClient("fr.pool.ntp.org");
 											var time = await service.RequestTimeAsync();
 											DateTime date = TimeZoneInfo.ConvertTimeFromUtc(time.NtpTime, TimeZoneInfo.Local);
-											DateTime datentp = time.NtpTime;
+											DateTime datentp = date;
 											DateTime datephone = DateTime.Now;
 											DateTime ajoutcinq = date.AddMinutes(5);
 											DateTime ajouttroismoins = date.AddMinutes(-5);
 											if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
 											{
-												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + date.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
+												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 												monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
 											}
 										}
