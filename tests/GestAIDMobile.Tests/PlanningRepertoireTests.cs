@@ -89,32 +89,36 @@ namespace GestAIDMobile.Tests
         public void MenuPrestation_PlanningConfiancePointageDiffereEtMessage()
         {
             using (var org = new Organisation())
-            using (var tel = VisiteLeroy(org))
             {
-                tel.Taper("[Menu]").Choisir("Planning bénéficiaire").Attendre("=== FormPLinverse");
-                var suivante = DateTime.Today.AddDays(1).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " de 08:00 à 09:00";
-                Assert.Contains(suivante, tel.Voir(suivante));
-                tel.Taper("[Fermer]").Attendre("=== FormInfoPlanning");
+                // Today's visit at C001 begins at midnight: at any hour it is over, and the next one is tomorrow's.
+                org.Deplacer("S001", "C001", "0", "00:00");
+                using (var tel = VisiteLeroy(org))
+                {
+                    tel.Taper("[Menu]").Choisir("Planning bénéficiaire").Attendre("=== FormPLinverse");
+                    var suivante = DateTime.Today.AddDays(1).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " de 08:00 à 09:00";
+                    Assert.Contains(suivante, tel.Voir(suivante));
+                    tel.Taper("[Fermer]").Attendre("=== FormInfoPlanning");
 
-                tel.Taper("[Menu]").Choisir("Appeler la personne de confiance").Attendre("=== PopUpAppelPConfiance");
-                tel.Attendre("LEROY Michel (fils)");
-                tel.Taper("[0611223344]").Attendre("[activity] call tel:0611223344");
-                tel.Taper("[0388112233]").Attendre("[activity] call tel:0388112233");
-                tel.Taper("[Fermer]").Attendre("=== FormInfoPlanning");
+                    tel.Taper("[Menu]").Choisir("Appeler la personne de confiance").Attendre("=== PopUpAppelPConfiance");
+                    tel.Attendre("LEROY Michel (fils)");
+                    tel.Taper("[0611223344]").Attendre("[activity] call tel:0611223344");
+                    tel.Taper("[0388112233]").Attendre("[activity] call tel:0388112233");
+                    tel.Taper("[Fermer]").Attendre("=== FormInfoPlanning");
 
-                tel.Taper("[Menu]").Choisir("Pointage différé").Attendre("=== FormPointageDiffere");
-                tel.Taper("[Fin]").Attendre("=== PopUpDdePtg");
-                tel.Attendre("Pointage de fin");
-                tel.Commande("type " + tel.Numero("Editor") + " Badge oublié");
-                tel.Taper("[Envoyer]").Attendre("Voulez-vous envoyer une demande de pointage de FIN ?");
-                tel.Commande("yes").Attendre("=== FormInfoPlanning");
-                org.Recu("sendmessage2", "texte=###C001;", ";F; Demande de pointage différé chez C001 - LEROY Jeanne envoyé avec motif suivant : Badge oublié");
+                    tel.Taper("[Menu]").Choisir("Pointage différé").Attendre("=== FormPointageDiffere");
+                    tel.Taper("[Fin]").Attendre("=== PopUpDdePtg");
+                    tel.Attendre("Pointage de fin");
+                    tel.Commande("type " + tel.Numero("Editor") + " Badge oublié");
+                    tel.Taper("[Envoyer]").Attendre("Voulez-vous envoyer une demande de pointage de FIN ?");
+                    tel.Commande("yes").Attendre("=== FormInfoPlanning");
+                    org.Recu("sendmessage2", "texte=###C001;", ";F; Demande de pointage différé chez C001 - LEROY Jeanne envoyé avec motif suivant : Badge oublié");
 
-                tel.Taper("[Menu]").Choisir("Message ciblé sur la prestation").Attendre("=== PopUpMsgCible");
-                tel.Commande("type " + tel.Numero("Editor") + " Porte fermée");
-                tel.Taper("[Envoyer]").Attendre("ALERT : Message envoyé");
-                tel.Commande("ok");
-                org.Recu("sendmessage2", "texte=$$$C001;", "chez C001 - LEROY Jeanne :Porte fermée");
+                    tel.Taper("[Menu]").Choisir("Message ciblé sur la prestation").Attendre("=== PopUpMsgCible");
+                    tel.Commande("type " + tel.Numero("Editor") + " Porte fermée");
+                    tel.Taper("[Envoyer]").Attendre("ALERT : Message envoyé");
+                    tel.Commande("ok");
+                    org.Recu("sendmessage2", "texte=$$$C001;", "chez C001 - LEROY Jeanne :Porte fermée");
+                }
             }
         }
 

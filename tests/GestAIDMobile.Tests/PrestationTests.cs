@@ -183,37 +183,41 @@ namespace GestAIDMobile.Tests
         public void FinQrPartielleOuComplete_ActesPrevusEnvoyes()
         {
             using (var org = new Organisation())
-            using (var tel = Telephone.Inscrit("telephone-qr", org))
             {
-                var qr = Telephone.ImageQr("x#C004#x#x#x");
-                // Leaving the scan page gives the button back.
-                tel.Taper("[Réalisation]").Attendre("=== FormQR");
-                tel.Commande("back").Attendre("=== FormHome");
-                tel.Taper("[Réalisation]").Attendre("=== FormQR");
-                tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
-                tel.Commande("scan " + qr).Attendre("=== FormRealisationAS");
-                var page = tel.Ecran();
-                Assert.Contains("CHG | Change", page);
-                Assert.Contains("TOI | Aide à la toilette", page);
-                tel.Taper("[Partiel]").Attendre("Fin de prestation enregistrée à");
-                org.Recu("sendpts2", "codeaidant=S002", "client=C004", "type=F", "actes=CHG#TOI#P ");
-                tel.Commande("ok").Attendre("=== FormHome");
-
-                tel.Taper("[Réalisation]").Attendre("=== FormQR");
-                tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
-                tel.Commande("scan " + qr).Attendre("Vous avez oublié d'enregistrer le début");
-                tel.Commande("yes").Attendre("=== FormRealisationAS");
-                tel.Taper("[Complet]").Attendre("Fin de prestation enregistrée à");
-                org.Recu("sendpts2", "client=C004", "type=F", "actes=CHG#TOI# ");
-
-                // Without a GPS fix, this phone (LocalisationGPS=3) records nothing.
-                tel.Dispose();
-                using (var sansGps = new Telephone("telephone-qr", org, tel.Home, null))
+                // Today's visit at C004 runs from midnight: at any hour it ends less than an hour after the scan, and the end goes to it.
+                org.Deplacer("S002", "C004", "0", "00:00");
+                using (var tel = Telephone.Inscrit("telephone-qr", org))
                 {
-                    sansGps.Attendre("=== FormHome");
-                    sansGps.Taper("[Réalisation]").Attendre("ALERT Accès refusé: Vous devez activer votre localisation");
-                    sansGps.Commande("ok");
-                    sansGps.Taper("[Réalisation]").Attendre("ALERT Accès refusé");
+                    var qr = Telephone.ImageQr("x#C004#x#x#x");
+                    // Leaving the scan page gives the button back.
+                    tel.Taper("[Réalisation]").Attendre("=== FormQR");
+                    tel.Commande("back").Attendre("=== FormHome");
+                    tel.Taper("[Réalisation]").Attendre("=== FormQR");
+                    tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
+                    tel.Commande("scan " + qr).Attendre("=== FormRealisationAS");
+                    var page = tel.Ecran();
+                    Assert.Contains("CHG | Change", page);
+                    Assert.Contains("TOI | Aide à la toilette", page);
+                    tel.Taper("[Partiel]").Attendre("Fin de prestation enregistrée à");
+                    org.Recu("sendpts2", "codeaidant=S002", "client=C004", "type=F", "actes=CHG#TOI#P ");
+                    tel.Commande("ok").Attendre("=== FormHome");
+
+                    tel.Taper("[Réalisation]").Attendre("=== FormQR");
+                    tel.Taper("[Scanner le QR code]").Attendre("CAMERA open");
+                    tel.Commande("scan " + qr).Attendre("Vous avez oublié d'enregistrer le début");
+                    tel.Commande("yes").Attendre("=== FormRealisationAS");
+                    tel.Taper("[Complet]").Attendre("Fin de prestation enregistrée à");
+                    org.Recu("sendpts2", "client=C004", "type=F", "actes=CHG#TOI# ");
+
+                    // Without a GPS fix, this phone (LocalisationGPS=3) records nothing.
+                    tel.Dispose();
+                    using (var sansGps = new Telephone("telephone-qr", org, tel.Home, null))
+                    {
+                        sansGps.Attendre("=== FormHome");
+                        sansGps.Taper("[Réalisation]").Attendre("ALERT Accès refusé: Vous devez activer votre localisation");
+                        sansGps.Commande("ok");
+                        sansGps.Taper("[Réalisation]").Attendre("ALERT Accès refusé");
+                    }
                 }
             }
         }

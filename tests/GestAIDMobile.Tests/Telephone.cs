@@ -47,6 +47,11 @@ namespace GestAIDMobile.Tests
             Modifier(d => d.Root.Element("telephones").Elements("telephone")
                 .Single(t => (string)t.Attribute("id") == id).SetAttributeValue(valeur, texte));
 
+        /// <summary>Moves a worker's visit at a beneficiary, on a day offset, to another hour of that day.</summary>
+        public void Deplacer(string salarie, string beneficiaire, string jour, string heure) =>
+            Modifier(d => d.Root.Elements("planning").Single(p => (string)p.Attribute("salarie") == salarie).Elements("visite")
+                .Single(v => (string)v.Attribute("beneficiaire") == beneficiaire && (string)v.Attribute("jour") == jour).SetAttributeValue("heure", heure));
+
         /// <summary>Waits until the server has received a line holding every text given.</summary>
         public string Recu(params string[] textes)
         {
