@@ -644,8 +644,8 @@ namespace GestAIDMobile
             // NtpTime is UTC. It is converted to local time so it can be compared directly with
             // DateTime.Now.
             DateTime mynewnowlocaltime = TimeZoneInfo.ConvertTimeFromUtc(response.NtpTime, TimeZoneInfo.Local);
-            var twotwotwo = mynewnowlocaltime;
-            var trowtrow = DateTime.Now;
+            var datentp = mynewnowlocaltime;
+            var datephone = DateTime.Now;
             // The phone clock is accepted within ±5 minutes of network time. For example, if the
             // network time is 10:00, a phone showing 10:04 passes, while one showing 10:06 or 9:54
             // raises the two messages below.
@@ -657,7 +657,7 @@ namespace GestAIDMobile
                 // Two messages are queued: one of type "E" carrying both clock readings, and one
                 // of type "R" telling the worker that the structure has been informed. They go out
                 // with the next SendMessage call.
-                MakeJob.Instance._bd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + trowtrow + "; Heure réseau: " + twotwotwo, false, 0, false, "", true, tc.TempCodeAidant.Trim());
+                MakeJob.Instance._bd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone + "; Heure réseau: " + datentp, false, 0, false, "", true, tc.TempCodeAidant.Trim());
                 MakeJob.Instance._bd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, tc.TempCodeAidant.Trim());
 
             }
