@@ -390,8 +390,8 @@ namespace GestAIDMobile
 											DateTime datentp = date;
 											DateTime datephone = DateTime.Now;
 											DateTime ajoutcinq = date.AddMinutes(5);
-											DateTime ajouttroismoins = date.AddMinutes(-5);
-											if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
+											DateTime ajoutmoinscinq = date.AddMinutes(-5);
+											if (DateTime.Now > ajoutcinq || DateTime.Now < ajoutmoinscinq)
 											{
 												// Only the "E" message has the boolean set to true;
 												// the two calls differ only in type, text and that
@@ -508,8 +508,8 @@ namespace GestAIDMobile
 												DateTime datentp = date;
 												DateTime datephone = DateTime.Now;
 												DateTime ajoutcinq = date.AddMinutes(5);
-												DateTime ajouttroismoins = date.AddMinutes(-5);
-												if (datephone > ajoutcinq || datephone < ajouttroismoins)
+												DateTime ajoutmoinscinq = date.AddMinutes(-5);
+												if (datephone > ajoutcinq || datephone < ajoutmoinscinq)
 												{
 													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, ptg.Placode);
 													monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, ptg.Placode);
@@ -624,8 +624,8 @@ namespace GestAIDMobile
 										DateTime datentp = date;
 										DateTime datephone = DateTime.Now;
 										DateTime ajoutcinq = date.AddMinutes(5);
-										DateTime ajouttroismoins = date.AddMinutes(-5);
-										if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
+										DateTime ajoutmoinscinq = date.AddMinutes(-5);
+										if (DateTime.Now > ajoutcinq || DateTime.Now < ajoutmoinscinq)
 										{
 											monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, ptg.Placode);
 											monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, ptg.Placode);
@@ -732,8 +732,8 @@ namespace GestAIDMobile
 													DateTime datentp = date;
 													DateTime datephone = DateTime.Now;
 													DateTime ajoutcinq = date.AddMinutes(5);
-													DateTime ajouttroismoins = date.AddMinutes(-5);
-													if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
+													DateTime ajoutmoinscinq = date.AddMinutes(-5);
+													if (DateTime.Now > ajoutcinq || DateTime.Now < ajoutmoinscinq)
 													{
 														monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 														monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
@@ -815,8 +815,8 @@ namespace GestAIDMobile
 												DateTime datentp = date;
 												DateTime datephone = DateTime.Now;
 												DateTime ajoutcinq = date.AddMinutes(5);
-												DateTime ajouttroismoins = date.AddMinutes(-5);
-												if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
+												DateTime ajoutmoinscinq = date.AddMinutes(-5);
+												if (DateTime.Now > ajoutcinq || DateTime.Now < ajoutmoinscinq)
 												{
 													monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 													monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
@@ -904,8 +904,8 @@ namespace GestAIDMobile
 											DateTime datentp = date;
 											DateTime datephone = DateTime.Now;
 											DateTime ajoutcinq = date.AddMinutes(5);
-											DateTime ajouttroismoins = date.AddMinutes(-5);
-											if (DateTime.Now > ajoutcinq || DateTime.Now < ajouttroismoins)
+											DateTime ajoutmoinscinq = date.AddMinutes(-5);
+											if (DateTime.Now > ajoutcinq || DateTime.Now < ajoutmoinscinq)
 											{
 												monbd.insertmessage(DateTime.Now, "E", "L'heure du téléphone est décalée: Heure téléphone: " + datephone.ToString() + "; Heure réseau: " + datentp.ToString(), false, 0, false, "", true, config.TempCodeAidant.Trim());
 												monbd.insertmessage(DateTime.Now, "R", "L'heure du téléphone est décalée: La Strucure en a été informée.", false, 0, false, "", false, config.TempCodeAidant.Trim());
