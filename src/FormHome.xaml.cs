@@ -76,7 +76,6 @@ namespace GestAIDMobile
         private async void BTN_Signalement_Click(object sender, EventArgs e)
         {
             Logger.Info("Ouverture page signalement");
-            TelConfig telconf = new TelConfig();
             // NFCouQR set to "N" selects the NFC page. Any other value selects the QR page.
             if (MakeJob.Instance._bd.GetTelConfig().NFCouQR == "N")
             {

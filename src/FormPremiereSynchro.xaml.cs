@@ -179,7 +179,6 @@ namespace GestAIDMobile
             }
             catch (Exception exc)
             {
-                var test = exc.Message;
                 await DisplayAlert("Erreur", "Erreur lors de la première configuration (Peut être due à une erreur d'encodage de la puce)", "OK");
                 return;
             }
@@ -212,7 +211,6 @@ namespace GestAIDMobile
             }
             catch (Exception exc)
             {
-                string test = exc.Message;
                 MakeJob.Instance.Inscription(codeStructure, idphone);
                 await DisplayAlert("Attention", "La récupération de TelConfig n'a pas abouti (INSCRIPTION IMEI LANCEE)", "Quitter");
 

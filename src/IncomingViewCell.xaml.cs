@@ -18,8 +18,7 @@ namespace GestAIDMobile
         {
             ClassDataBD bd = MakeJob.Instance._bd;
             // The sender must be the TELMsg itself; its ID picks the row to delete.
-            int param1 = ((TELMsg)sender).ID;
-            bd.delMsg(param1);
+            bd.delMsg(((TELMsg)sender).ID);
         }
 
         void OnWebViewNavigating(object sender, WebNavigatingEventArgs e)

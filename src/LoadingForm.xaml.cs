@@ -87,7 +87,7 @@ namespace GestAIDMobile
                 
                   try { 
                 Serv.doselectrefresh("SYNCSALARIE");}
-                catch (Exception exx) { var ggh = exx.ToString(); };
+                catch (Exception ex) { };
                 try { 
                 Serv.doselectrefresh("SYNCACTES");
                 }

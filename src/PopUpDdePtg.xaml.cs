@@ -39,7 +39,6 @@ namespace GestAIDMobile
                 // including null, falls through to the end (FIN) request.
                 if (_viewmodel.Debfin == "Pointage de début")
                 {
-                    ClassDataBD pdd_bd = Service.MakeJob.Instance._bd;
                     if (await DisplayAlert("Confirmation", "Voulez-vous envoyer une demande de pointage de DEBUT ?", "Oui", "Annuler"))
                     {
                         ClassDataBD _bd = Service.MakeJob.Instance._bd;
@@ -63,7 +62,6 @@ namespace GestAIDMobile
                 }
                 else
                 {
-                    ClassDataBD pdf_bd = Service.MakeJob.Instance._bd;
                     if (await DisplayAlert("Confirmation", "Voulez-vous envoyer une demande de pointage de FIN ?", "Oui", "Annuler"))
                     {
                         ClassDataBD _bd = Service.MakeJob.Instance._bd;
