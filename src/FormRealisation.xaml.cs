@@ -151,9 +151,9 @@ namespace GestAIDMobile
                     Droid.BKGservice ss = new Droid.BKGservice();
                     ss.doselectrefresh("SENPOINTAGE");
                 }
-                catch (Exception ex5)
+                catch (Exception ex)
                 {
-                    FormRealisation.Logger.Error(ex5, "Pointage synchro après insertion");
+                    Logger.Error(ex, "Pointage synchro après insertion");
                 }
             });
         }

@@ -71,7 +71,7 @@ namespace GestAIDMobile
                     foreach (ViewModelActes i in _viewModel.ViewActe)
                     {
                         // Codes only, no quantities: A1 and B2 give "A1#B2#".
-                        listedesactes = listedesactes + ((Object)i.ActeCode).ToString().TrimEnd() + "#";
+                        listedesactes = listedesactes + i.ActeCode.TrimEnd() + "#";
                     }
                 }
                 catch (Exception)

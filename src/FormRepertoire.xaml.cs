@@ -16,7 +16,7 @@ namespace GestAIDMobile
                
                 // Contacts are filled and sorted before the view model is bound, so the page first
                 // shows an already sorted list.
-                _viewModel = (vm);                
+                _viewModel = vm;                
                 vm.RempliClients();
                 vm.triContact();
                 BindingContext = _viewModel;
