@@ -14,7 +14,7 @@ namespace GestAIDMobile {
     
     
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class FormPointageDiffere : global::Rg.Plugins.Popup.Pages.PopupPage {
+    public partial class FormPointageDiffere : PopupPage {
         
         private ViewModelPtgDiffere _viewmodel;
         private string _plecode;
