@@ -326,18 +326,16 @@ namespace GestAIDMobile
         /// Moves a report from the chosen list back into the catalogue list, undoing
         /// SelectItemSign.
         /// </summary>
-        internal void SelectItemdelSign(ViewModelActes tELACTE)
+        internal void SelectItemdelSign(ViewModelActes item)
         {
-            var item = tELACTE;
             viewSignalement.Remove(item);
             _signalements.Add(item);
         }
         /// <summary>
         /// Only removes the task from the chosen list; it is not put back into Actes.
         /// </summary>
-        internal void SelectItemdel(ViewModelActes tELACTE)
+        internal void SelectItemdel(ViewModelActes item)
         {
-            var item = tELACTE;
             ViewActe.Remove(item);
         }
 
@@ -528,10 +526,8 @@ namespace GestAIDMobile
         /// Adds the task to the chosen list in orange; the item is shared, not copied, so the
         /// colour change also shows in the catalogue list.
         /// </summary>
-        public void SelectItem(ViewModelActes Acte)
+        public void SelectItem(ViewModelActes item)
         {
-             ViewModelActes item = new ViewModelActes();
-            item = Acte;
             if (ViewActe == null)
             {
                 ViewActe = new ObservableCollection<ViewModelActes>();
@@ -540,10 +536,8 @@ namespace GestAIDMobile
             ViewActe.Add(item);
         }
 
-        public void SelectItemSign(ViewModelActes Acte)
+        public void SelectItemSign(ViewModelActes item)
         {
-            ViewModelActes item = new ViewModelActes();
-            item = Acte;
             if (viewSignalement == null)
             {
                 viewSignalement = new ObservableCollection<ViewModelActes>();
