@@ -141,8 +141,7 @@ namespace GestAIDMobile
 
                 // Sorting runs once, after all rows are added. Because ORDRE follows read order,
                 // the sort keeps that order.
-                var orgLondon = new ObservableCollection<ViewModelSuiviComm>(listesuivi.OrderBy(s => s.ORDRE));
-                listesuivi = orgLondon;
+                listesuivi = new ObservableCollection<ViewModelSuiviComm>(listesuivi.OrderBy(s => s.ORDRE));
             }
         }
     }

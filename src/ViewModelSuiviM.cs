@@ -199,8 +199,7 @@ namespace GestAIDMobile
 
                     // Sorting builds a new collection, so the binding receives a single
                     // replacement.
-                    var orgLondon = new ObservableCollection<ViewModelSuiviM>(listesuivi.OrderBy(s => s.ORDRE));
-                    listesuivi = orgLondon;
+                    listesuivi = new ObservableCollection<ViewModelSuiviM>(listesuivi.OrderBy(s => s.ORDRE));
 
                 }
             }

@@ -101,8 +101,7 @@ namespace GestAIDMobile
 
                     // Sorts by ORDRE into a new collection so the binding sees one replacement
                     // instead of many moves.
-                    var orgLondon = new ObservableCollection<ViewModelSuiviarealiser>(listesuivi.OrderBy(s => s.ORDRE));
-                    listesuivi = orgLondon;
+                    listesuivi = new ObservableCollection<ViewModelSuiviarealiser>(listesuivi.OrderBy(s => s.ORDRE));
                 }
             }
         }
