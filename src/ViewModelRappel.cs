@@ -28,8 +28,7 @@ namespace GestAIDMobile
             // last.
             var BD = Service.MakeJob.Instance._bd;
             var ApRappel = BD.getTypeRappel();
-            var note = new ObservableCollection<TELMotifRappel>(ApRappel);
-            ListeSujet = note;
+            ListeSujet = new ObservableCollection<TELMotifRappel>(ApRappel);
         }
 
         //rempli liste dessujet du message libre
@@ -38,8 +37,7 @@ namespace GestAIDMobile
             var BD = Service.MakeJob.Instance._bd;
             // Same as above, but the subjects come from the free-message table.
             var ApRappel = BD.getMotifMsg();
-            var note = new ObservableCollection<TELMotifRappel>(ApRappel);
-            ListeSujet = note;
+            ListeSujet = new ObservableCollection<TELMotifRappel>(ApRappel);
         }
 
     }
