@@ -52,8 +52,7 @@ namespace GestAIDMobile
             {
                 try
                 {
-                    Droid.webgestaid.Service1 daide = new Droid.webgestaid.Service1();
-                    var webService = daide;
+                    Droid.webgestaid.Service1 webService = new Droid.webgestaid.Service1();
                     //utilisation de celui du Web dans les préférences
                     webService.Url = ws.WebService;
                     Droid.BKGservice BKGws = new Droid.BKGservice();
@@ -66,8 +65,8 @@ namespace GestAIDMobile
                     string ret;
                     try
                     {
-                        string deb = ((object)values[0]).ToString();
-                        string fin = ((object)values[1]).ToString();
+                        string deb = values[0];
+                        string fin = values[1];
                         // The first ten characters give the date, and the time is read at index 11
                         // for five characters. A pair such as "dd/MM/yyyy HH:mm:ss" gives
                         // "dd/MM/yyyy de HH:mm à HH:mm".
