@@ -235,9 +235,7 @@ namespace GestAIDMobile
         {
             try
             {
-                // The new object is replaced at once by the lookup result, which may be null.
-                SaveNotifications sn = new SaveNotifications();
-                sn = MakeJob.Instance._bd.GetSaveNotification("planning");
+                SaveNotifications sn = MakeJob.Instance._bd.GetSaveNotification("planning");
 
                 if (sn == null)
                 {
