@@ -146,7 +146,7 @@ namespace GestAIDMobile
                 return new Command(() =>
                 {
                     var mabase = MakeJob.Instance._bd;
-                    var NumReticule = mabase.gettelws().codestruct.TrimEnd();
+                    var codestruct = mabase.gettelws().codestruct.TrimEnd();
                     TelConfig tb = mabase.GetTelConfig();
                     string codeaidant = "";
                     if (tb != null)
