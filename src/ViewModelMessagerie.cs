@@ -338,14 +338,14 @@ namespace GestAIDMobile
 							{
 								int idx = item.TXTMessage.LastIndexOf(';');
 								string msg2 = item.TXTMessage.Substring(idx + 1);
-								int tst5 = item.TXTMessage.IndexOf(';');
+								int idxPremier = item.TXTMessage.IndexOf(';');
 
 								// The date part of a "$$$" message starts after the first ';'
 								// and ends at the last one.
-								int idx2 = item.TXTMessage.Substring(tst5 + 1).LastIndexOf(';');
+								int idx2 = item.TXTMessage.Substring(idxPremier + 1).LastIndexOf(';');
 
 
-								string mydate = item.TXTMessage.Substring(tst5 + 1).Remove(idx2);
+								string mydate = item.TXTMessage.Substring(idxPremier + 1).Remove(idx2);
 								msg = $"Message ciblé sur prestation du {mydate} : {msg2}";
 							}
 							else
@@ -418,8 +418,8 @@ namespace GestAIDMobile
 						else if (item.TXTMessage.StartsWith("$$$"))
 						{
 							int idx = item.TXTMessage.LastIndexOf(';') + 1;
-							int tst5 = item.TXTMessage.IndexOf(';');
-							string mydate = item.TXTMessage.Substring(tst5 + 1).Remove(item.TXTMessage.Substring(tst5 + 1).LastIndexOf(';'));
+							int idxPremier = item.TXTMessage.IndexOf(';');
+							string mydate = item.TXTMessage.Substring(idxPremier + 1).Remove(item.TXTMessage.Substring(idxPremier + 1).LastIndexOf(';'));
 							msg = $"Message ciblé sur prestation du {mydate} : {item.TXTMessage.Substring(idx)}";
 						}
 						else
