@@ -1,5 +1,5 @@
-// Stands in for the Mono.Android members the app's own Android services call that platform.md
-// does not list: Android.Net.Uri and the call intent (Intent(string, Uri), Intent.ActionCall).
+// Stands in for the Mono.Android members the app's own Android services call: Android.Net.Uri
+// and the call intent (Intent(string, Uri), Intent.ActionCall).
 namespace Android.Net
 {
     public class Uri : Java.Lang.Object
