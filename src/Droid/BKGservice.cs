@@ -77,15 +77,15 @@ namespace GestAIDMobile.Droid
                         nomws = valconf[14].Replace("\n", "").TrimEnd();
                     }
                     bool ishttp = false;
-                    bool bitnotif = false;
-                    bool bitlocalisation = false;
+                    bool bitsuivi = false;
+                    bool bitsignalement = false;
                     if (valconf[25] != null)
                     {
-                        bitnotif = bd.rtbool(valconf[25]);
+                        bitsuivi = bd.rtbool(valconf[25]);
                     }
                     if (valconf[26] != null)
                     {
-                        bitlocalisation = bd.rtbool(valconf[26]);
+                        bitsignalement = bd.rtbool(valconf[26]);
                     }
                     // Field 24 switches to HTTP. "true" in any case enables it, and otherwise ishttp
                     // stays false.
@@ -101,7 +101,7 @@ namespace GestAIDMobile.Droid
                     bd.delconf();
                     // Field 14 is not used here. The code of the current staff member is stored in
                     // its place, and field 14 goes to updatetelws.
-                    bd.insertTelConfig(valconf[0], bd.rtbool(valconf[1]), valconf[2], bd.rtbool(valconf[3]), bd.rtbool(valconf[4]), int.Parse(valconf[5]), bd.rtbool(valconf[6]), int.Parse(valconf[7]), bd.rtbool(valconf[8]), int.Parse(valconf[9]), int.Parse(valconf[10]), bd.rtbool(valconf[11]), bd.rtbool(valconf[12]), bd.rtbool(valconf[13]), codeaidantencours, int.Parse(valconf[15]), int.Parse(valconf[16]), bd.rtbool(valconf[17]), int.Parse(valconf[18]), bd.rtbool(valconf[19]), bd.rtbool(valconf[20]), bd.rtbool(valconf[21]), bd.rtbool(valconf[22]), bd.rtbool(valconf[23]), ishttp, bitnotif, bitlocalisation);
+                    bd.insertTelConfig(valconf[0], bd.rtbool(valconf[1]), valconf[2], bd.rtbool(valconf[3]), bd.rtbool(valconf[4]), int.Parse(valconf[5]), bd.rtbool(valconf[6]), int.Parse(valconf[7]), bd.rtbool(valconf[8]), int.Parse(valconf[9]), int.Parse(valconf[10]), bd.rtbool(valconf[11]), bd.rtbool(valconf[12]), bd.rtbool(valconf[13]), codeaidantencours, int.Parse(valconf[15]), int.Parse(valconf[16]), bd.rtbool(valconf[17]), int.Parse(valconf[18]), bd.rtbool(valconf[19]), bd.rtbool(valconf[20]), bd.rtbool(valconf[21]), bd.rtbool(valconf[22]), bd.rtbool(valconf[23]), ishttp, bitsuivi, bitsignalement);
                     bd.database.Commit();
                     bd.updatetelws(nomws);
                 }
@@ -1559,15 +1559,15 @@ namespace GestAIDMobile.Droid
                     // on a later field still leaves this update applied.
                     bd.updatetelws(nomws);
                     bool ishttp = false;
-                    bool bitnotif = false;
-                    bool bitlocalisation = false;
+                    bool bitsuivi = false;
+                    bool bitsignalement = false;
                     if (valconf[25] != null)
                     {
-                        bitnotif = bd.rtbool(valconf[25]);
+                        bitsuivi = bd.rtbool(valconf[25]);
                     }
                     if (valconf[26] != null)
                     {
-                        bitlocalisation = bd.rtbool(valconf[26]);
+                        bitsignalement = bd.rtbool(valconf[26]);
                     }
 
                     // "true" in any case enables the flag, as in doconf; Boolean.Parse accepts
@@ -1579,7 +1579,7 @@ namespace GestAIDMobile.Droid
                     }
 
                     bd.delconf();
-                    bd.insertTelConfig(valconf[0], bd.rtbool(valconf[1]), valconf[2], bd.rtbool(valconf[3]), bd.rtbool(valconf[4]), int.Parse(valconf[5]), bd.rtbool(valconf[6]), int.Parse(valconf[7]), bd.rtbool(valconf[8]), int.Parse(valconf[9]), int.Parse(valconf[10]), bd.rtbool(valconf[11]), bd.rtbool(valconf[12]), bd.rtbool(valconf[13]), codeaidantencours, int.Parse(valconf[15]), int.Parse(valconf[16]), bd.rtbool(valconf[17]), int.Parse(valconf[18]), bd.rtbool(valconf[19]), bd.rtbool(valconf[20]), bd.rtbool(valconf[21]), bd.rtbool(valconf[22]), bd.rtbool(valconf[23]), ishttp, bitnotif, bitlocalisation);
+                    bd.insertTelConfig(valconf[0], bd.rtbool(valconf[1]), valconf[2], bd.rtbool(valconf[3]), bd.rtbool(valconf[4]), int.Parse(valconf[5]), bd.rtbool(valconf[6]), int.Parse(valconf[7]), bd.rtbool(valconf[8]), int.Parse(valconf[9]), int.Parse(valconf[10]), bd.rtbool(valconf[11]), bd.rtbool(valconf[12]), bd.rtbool(valconf[13]), codeaidantencours, int.Parse(valconf[15]), int.Parse(valconf[16]), bd.rtbool(valconf[17]), int.Parse(valconf[18]), bd.rtbool(valconf[19]), bd.rtbool(valconf[20]), bd.rtbool(valconf[21]), bd.rtbool(valconf[22]), bd.rtbool(valconf[23]), ishttp, bitsuivi, bitsignalement);
 
                 }
             }

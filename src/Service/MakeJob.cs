@@ -223,8 +223,8 @@ namespace GestAIDMobile.Service
         }
         /// <summary>
         /// Config is one tab-separated line; fields 0 to 27 are read by position, so a shorter
-        /// reply throws IndexOutOfRange. The absence flags sit at 26 and 27 here but at 25 and 26
-        /// in DoFirstConfig.
+        /// reply throws IndexOutOfRange. The follow-up and report flags sit at 26 and 27 here but
+        /// at 25 and 26 in DoFirstConfig.
         /// </summary>
         public  void GetConfig()
         {
@@ -232,17 +232,17 @@ namespace GestAIDMobile.Service
             if (config.Trim() != "")
             {
             var tabconfig = config.Split('\t');
-            var cryptpass = "";
-            var gestabsences = false;
-                var gesttrajets = false;
-            if (tabconfig[26] != null) { gestabsences = _bd.rtbool(tabconfig[26]);}
-                if (tabconfig[27] != null) { gesttrajets = _bd.rtbool(tabconfig[27]);}
-            if (tabconfig[14] != null) { if ((tabconfig[14].Replace("\n", "").TrimEnd()) != "") { cryptpass = tabconfig[14].Replace("\n", "").TrimEnd(); } }
+            var nomws = "";
+            var bitsuivi = false;
+                var bitsignalement = false;
+            if (tabconfig[26] != null) { bitsuivi = _bd.rtbool(tabconfig[26]);}
+                if (tabconfig[27] != null) { bitsignalement = _bd.rtbool(tabconfig[27]);}
+            if (tabconfig[14] != null) { if ((tabconfig[14].Replace("\n", "").TrimEnd()) != "") { nomws = tabconfig[14].Replace("\n", "").TrimEnd(); } }
             
             {
-                if (tabconfig[25] != null) { if ((tabconfig[25].Replace("\n", "").TrimEnd()) == "true") { _bd.updatetelwshttp(cryptpass); } }
-                _bd.updatetelws(cryptpass);
-                if (tabconfig[25] != null) { if ((tabconfig[25].Replace("\n", "").TrimEnd()) == "true") { _bd.updatetelwshttp(cryptpass); } } }
+                if (tabconfig[25] != null) { if ((tabconfig[25].Replace("\n", "").TrimEnd()) == "true") { _bd.updatetelwshttp(nomws); } }
+                _bd.updatetelws(nomws);
+                if (tabconfig[25] != null) { if ((tabconfig[25].Replace("\n", "").TrimEnd()) == "true") { _bd.updatetelwshttp(nomws); } } }
                 // Every branch below rebuilds the config row the same way: delete, then insert
                 // with the current _codeAidant kept in place of field 14.
                 if (!string.IsNullOrEmpty(_codeAidant))
@@ -254,27 +254,27 @@ namespace GestAIDMobile.Service
                             //on a changé de mode , repasse de perso à la fonction en cours
                             //on restore mais sans l'id sale
                             _bd.delconf();
-                            _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), _codeAidant, int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[25]),gestabsences,gesttrajets);
+                            _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), _codeAidant, int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[25]),bitsuivi,bitsignalement);
 
                         }
                         else
                         {
                             _bd.delconf();
-                            _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), _codeAidant, int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[25]), gestabsences, gesttrajets);
+                            _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), _codeAidant, int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[25]), bitsuivi, bitsignalement);
 
                         }
                     }
                     else
                     {
                         _bd.delconf();
-                        _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), _codeAidant, int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[25]), gestabsences, gesttrajets);
+                        _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), _codeAidant, int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[25]), bitsuivi, bitsignalement);
 
                     }
                 }
                 else
                 {
                     _bd.delconf();
-                    _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), _codeAidant, int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[25]), gestabsences, gesttrajets);
+                    _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), _codeAidant, int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[25]), bitsuivi, bitsignalement);
 
                 }
             }
@@ -653,30 +653,30 @@ namespace GestAIDMobile.Service
              // Unlike GetConfig, all fields are stripped of '\n' and trailing spaces up front, and
              // the helper code is left empty.
              var tabconfig = config.Split('\t').Select(p => p.Replace("\n", "").TrimEnd()).ToArray();
-            var cryptpass = "";
+            var nomws = "";
             if (tabconfig[14] != null)
             {
                 if (tabconfig[14] != "")
                 {
-                    cryptpass = tabconfig[14];
+                    nomws = tabconfig[14];
                 }
             }
-            var gestabsences = false;
-            var gesttrajets = false;
-            if (tabconfig[25] != null) { gestabsences = _bd.rtbool(tabconfig[25]); }
-            if (tabconfig[26] != null) { gesttrajets = _bd.rtbool(tabconfig[26]); }
+            var bitsuivi = false;
+            var bitsignalement = false;
+            if (tabconfig[25] != null) { bitsuivi = _bd.rtbool(tabconfig[25]); }
+            if (tabconfig[26] != null) { bitsignalement = _bd.rtbool(tabconfig[26]); }
                
-            _bd.updatetelws(cryptpass);
+            _bd.updatetelws(nomws);
             if (tabconfig[24] != null)
             {
                 if ((tabconfig[24].Replace("\n", "").TrimEnd()) == "true")
                 {
-                    _bd.updatetelwshttp(cryptpass);
+                    _bd.updatetelwshttp(nomws);
                 }
             }
             _bd.delconf();
             // SetCodeAidant then reads back the empty code just inserted.
-            _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), "", int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[24]),gestabsences,gesttrajets);
+            _bd.insertTelConfig(tabconfig[0], _bd.rtbool(tabconfig[1]), tabconfig[2], _bd.rtbool(tabconfig[3]), _bd.rtbool(tabconfig[4]), int.Parse(tabconfig[5]), _bd.rtbool(tabconfig[6]), int.Parse(tabconfig[7]), _bd.rtbool(tabconfig[8]), int.Parse(tabconfig[9]), int.Parse(tabconfig[10]), _bd.rtbool(tabconfig[11]), _bd.rtbool(tabconfig[12]), _bd.rtbool(tabconfig[13]), "", int.Parse(tabconfig[15]), int.Parse(tabconfig[16]), _bd.rtbool(tabconfig[17]), int.Parse(tabconfig[18]), _bd.rtbool(tabconfig[19]), _bd.rtbool(tabconfig[20]), _bd.rtbool(tabconfig[21]), _bd.rtbool(tabconfig[22]), _bd.rtbool(tabconfig[23]), _bd.rtbool(tabconfig[24]),bitsuivi,bitsignalement);
             SetCodeAidant();
             }
         }
