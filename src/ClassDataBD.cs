@@ -533,10 +533,10 @@ namespace GestAIDMobile
         /// </summary>
         public int GetTimePlanDaily(string placode, DateTime dayDate)
         {
-            DateTime firstDayOfMonth = dayDate.Date;
-            DateTime firstDayNextMonth = firstDayOfMonth.AddDays(1);
+            DateTime startOfDay = dayDate.Date;
+            DateTime startOfNextDay = startOfDay.AddDays(1);
             var sql = "SELECT * FROM TELPLANNING WHERE placode = ? AND DateDeb >= ? AND DateDeb < ?";
-            var data = this.database.Query<TELPLANNING>(sql, placode, firstDayOfMonth, firstDayNextMonth).Sum(t => t.DureePrest);
+            var data = this.database.Query<TELPLANNING>(sql, placode, startOfDay, startOfNextDay).Sum(t => t.DureePrest);
 
             return data;
         }

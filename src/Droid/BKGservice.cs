@@ -10,7 +10,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using NLog;
 using GestAIDMobile.Service;
-using LocationC = Xamarin.Essentials;
 
 namespace GestAIDMobile.Droid
 {
@@ -452,7 +451,7 @@ namespace GestAIDMobile.Droid
             {
                 string[] listesuppr = servi.myplansuppr(mastruct, idphone, codeaidantencours).Split('\r');
                 int nbplanmission = 0;
-                bool isert16jours = false;
+                bool sonne = false;
                 foreach (string plan in listesuppr)
                 {
                     string[] valplan = plan.Split('\t');
@@ -486,7 +485,7 @@ namespace GestAIDMobile.Droid
                                     // increments the count.
                                     if (DateTime.Parse(valplan[5].TrimEnd()) < DateTime.Now.AddDays(8))
                                     {
-                                        isert16jours = true;
+                                        sonne = true;
                                     }
                                     bd.supprunplan(codeaidantencours, valplan[0].TrimEnd().Replace("\n", ""), DateTime.Parse(valplan[5].TrimEnd()));
                                     break;
@@ -511,12 +510,12 @@ namespace GestAIDMobile.Droid
                         SaveNotifications notifi = new SaveNotifications();
                         notifi.type = "planning";
                         notifi.nbNotif = nbplanmission;
-                        notifi.sonne = isert16jours;
+                        notifi.sonne = sonne;
                         bd.database.Insert(notifi);
                     }
                     else
                     {
-                        bd.updateNotif(nbplanmission, "planning", isert16jours);
+                        bd.updateNotif(nbplanmission, "planning", sonne);
                     }
 
                 }
@@ -1140,8 +1139,8 @@ namespace GestAIDMobile.Droid
                 var rettok = DeviceInfo.Version;
                 if ((int)Android.OS.Build.VERSION.SdkInt <= 23)
                 {
-                    var y = (global::Android.Telephony.TelephonyManager)Xamarin.Forms.Forms.Context.GetSystemService("phone");
-                    var ret = y.DeviceId; // require android.permission.READ_PHONE_STATE for SDK 23 and higher.
+                    var telephonyManager = (global::Android.Telephony.TelephonyManager)Xamarin.Forms.Forms.Context.GetSystemService("phone");
+                    var ret = telephonyManager.DeviceId; // require android.permission.READ_PHONE_STATE for SDK 23 and higher.
                     myuniqueID = ret;
                 }
                 else
@@ -1259,7 +1258,7 @@ namespace GestAIDMobile.Droid
                         try
                         {
                             
-                            LocationC.Location location = await Xamarin.Essentials.Geolocation.GetLocationAsync(new Xamarin.Essentials.GeolocationRequest(LocationC.GeolocationAccuracy.Medium));
+                            Xamarin.Essentials.Location location = await Xamarin.Essentials.Geolocation.GetLocationAsync(new Xamarin.Essentials.GeolocationRequest(Xamarin.Essentials.GeolocationAccuracy.Medium));
                             // location is null when no fix is available. The resulting
                             // NullReferenceException is caught below, and the 999.0 values are
                             // sent instead.

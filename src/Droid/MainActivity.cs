@@ -31,7 +31,7 @@ namespace GestAIDMobile.Droid
         public static int REQUEST_LOCATIONCOARSE = 1;
         public static int REQUEST_LOCATIONFINE = 1;
         public NfcAdapter NFCdevice;
-        public Poz1.NFCForms.Droid.NfcForms x;
+        public Poz1.NFCForms.Droid.NfcForms nfcForms;
         private DemoServiceBinder binder;
         public bool isBound { get;  private set; }
         private GestaidServiceConnection gestaidserviceConnection;
@@ -180,7 +180,7 @@ namespace GestAIDMobile.Droid
             // enabling dispatch.
             NFCdevice = manager.DefaultAdapter;
 
-            x = Xamarin.Forms.DependencyService.Get<Poz1.NFCForms.Abstract.INfcForms>() as Poz1.NFCForms.Droid.NfcForms;
+            nfcForms = Xamarin.Forms.DependencyService.Get<Poz1.NFCForms.Abstract.INfcForms>() as Poz1.NFCForms.Droid.NfcForms;
             BindService(GestaidServiceIntent, gestaidserviceConnection, Bind.AutoCreate);
 
 
@@ -277,7 +277,7 @@ namespace GestAIDMobile.Droid
             try
             {
                 base.OnNewIntent(intent);
-                x.OnNewIntent(this, intent);
+                nfcForms.OnNewIntent(this, intent);
 
             }
             catch (Exception e)
