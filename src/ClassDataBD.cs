@@ -352,7 +352,6 @@ namespace GestAIDMobile
         public TELPointage getLastPtgDebut()
         {
             string sql = "Select * from TELPointage order by dateheure desc";
-            var list = this.database.Query<TELPointage>(sql).ToArray();
             var data = this.database.Query<TELPointage>(sql).FirstOrDefault();
             try
             {
@@ -576,8 +575,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELCONTACT where Plecode = ?";
             var data = this.database.Query<TELCONTACT>(sql, plecode).FirstOrDefault();
-            int id = 0;
-            id = data?.ID ?? 0;
+            int id = data?.ID ?? 0;
 
             // Parses the name's first letter below, so an empty Nomprenom throws
             // ArgumentOutOfRangeException. A missing contact for plecode is looked up by name.
@@ -585,9 +583,7 @@ namespace GestAIDMobile
             {
                 sql = "select * from TELCONTACT where NomPrenomContact = ?";
                 var data2 = this.database.Query<TELCONTACT>(sql, Nomprenom).FirstOrDefault();
-                id = 0;
                 id = data2.ID;
-                data2.ID.ToString();
             }
 
             // FirstLetter keeps the first character exactly as given, with case and accents
@@ -608,9 +604,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELPLAIDEINFO where FMaide = ?";
             var data = this.database.Query<TELPLAIDEINFO>(sql, client).FirstOrDefault();
-            int id = data.ID;
-
-            data.FMinfotech = infotech.Replace("'", " "); ;
+            data.FMinfotech = infotech.Replace("'", " ");
             data.FMdateMAJ = DateTime.Now;
             data.FMsynchro = DateTime.Now;
             data.FMTelPConfiance = FMTelPconfiance;
@@ -630,7 +624,6 @@ namespace GestAIDMobile
             {
                 string sql = "select * from TELPLAIDEINFO where FMaide = ?";
                 var data = this.database.Query<TELPLAIDEINFO>(sql, client).FirstOrDefault();
-                int id = data.ID;
 
 
                 data.FMsynchro = DateTime.Now;
@@ -650,10 +643,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELMotifRappel where ID = ?";
             var data = this.database.Query<TELMotifRappel>(sql, idcodemotif).FirstOrDefault();
-            int id = 0;
-            id = data.ID;
-
-            data.ID.ToString();
+            int id = data.ID;
 
             string sql2 = @"UPDATE TELMotifRappel SET OrdreMotif = ?, SujetDesc = ?, TypeMotif = ?  WHERE ID= ?";
 
@@ -673,8 +663,6 @@ namespace GestAIDMobile
             {
                 id = data.ID;
 
-                data.ID.ToString();
-
                 string sql2 = @"UPDATE TELPLAIDEACCESS SET FMindications = ?,FMclescode=? , PConfianceNomprenom = ? ,TelPConfiance1 = ? , TelPConfiance2 = ?   WHERE ID= ?";
 
                 this.database.CreateCommand(sql2, indic, cles, NomPretelPconfiance, TelPConf1, telPconf2, id.ToString()).ExecuteNonQuery();
@@ -687,10 +675,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELPLAIDANT where PLACode = ?";
             var data = this.database.Query<TELPLAIDANT>(sql, placode).FirstOrDefault();
-            int id = 0;
-            id = data.ID;
-
-            data.ID.ToString();
+            int id = data.ID;
 
             string premiereLettre = Nomprenom.Substring(0, 1);
             string sql2 = @"UPDATE TELPLAIDANT SET PLANomPrenom = ?, PLACode = ? WHERE ID= ?";
@@ -725,10 +710,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELPLAIDE where PLECode = ?";
             var data = this.database.Query<TELPLAIDE>(sql, plecode).FirstOrDefault();
-            int id = 0;
-            id = data.ID;
-
-            data.ID.ToString();
+            int id = data.ID;
 
             string premiereLettre = Nomprenom.Substring(0, 1);
             string sql2 = @"UPDATE TELPLAIDE SET PLENomPrenom = ?, PLECode = ?, PLeAd1 = ? , PLeAd2 = ? , PLeAd3 = ?,PLeCP = ?,PLeVill = ? WHERE ID= ?";
@@ -742,10 +724,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELACTE where Actecode = ?";
             var data = this.database.Query<TELACTE>(sql, actecode).FirstOrDefault();
-            int id = 0;
-            id = data.ID;
-
-            data.ID.ToString();
+            int id = data.ID;
             string ssaiquantité = rtstringbool(actsaiqte);
             string ssaimesure = rtstringbool(actsaimesure);
             string sql2 = @"UPDATE TELACTE SET Actecode = ?, ActeDesc = ?,ActSaiQte=?,ActSaiMesure=? WHERE ID= ?";

@@ -114,14 +114,12 @@ namespace GestAIDMobile.Droid
 
         public void dosala(ClassDataBD bd, GestAIDMobile.Droid.webgestaid.Service1 servi, string mastruct, string idphone, string codeaidantencours)
         {
-            DateTime.Now.ToString("mmss");
             // Server lists use '\r' between records and '\t' between fields. Each record after the
             // first starts with the '\n' of "\r\n", which is why the first fields have "\n"
             // stripped. The last field in a record keeps a trailing "\n" that TrimEnd removes. The
             // final element after the last '\r' is usually empty or "\n" and gets skipped by the
             // empty check.
             string[] liste = servi.getsalarie(mastruct, idphone).Split('\r');
-            DateTime.Now.ToString("mmss");
             List<TELPLAIDANT> lstsalariebulk = new List<TELPLAIDANT>();
             foreach (string l in liste)
             {
@@ -164,7 +162,6 @@ namespace GestAIDMobile.Droid
             // Writes the rest of the batch. This call is outside the per-record try, so an insert
             // failure here, such as a duplicate key, propagates to the caller.
             bd.database.InsertAll(lstsalariebulk, true);
-            DateTime.Now.ToString("mmss");
         }
 
         // This method has no per-record try/catch. A short record or a failed insert aborts the
@@ -504,7 +501,6 @@ namespace GestAIDMobile.Droid
                 // replaces the stored count.
                 if (nbplanmission != 0)
                 {
-                    SaveNotifications notif = new SaveNotifications();
                     if (bd.GetSaveNotification("planning") == null)
                     {
                         SaveNotifications notifi = new SaveNotifications();
@@ -944,7 +940,6 @@ namespace GestAIDMobile.Droid
 
         public void savenotifmessage(ClassDataBD bd, int nbmess)
         {
-            SaveNotifications notif = new SaveNotifications();
             if (bd.GetSaveNotification("message") == null)
             {
                 SaveNotifications notifi = new SaveNotifications();
@@ -1136,12 +1131,10 @@ namespace GestAIDMobile.Droid
             if (await service.RequestPhoneIdPermission())
             {
                 //android.permission.READ_PHONE_STATE is needed or will be crash SDK 23 and higher.
-                var rettok = DeviceInfo.Version;
                 if ((int)Android.OS.Build.VERSION.SdkInt <= 23)
                 {
                     var telephonyManager = (global::Android.Telephony.TelephonyManager)Xamarin.Forms.Forms.Context.GetSystemService("phone");
-                    var ret = telephonyManager.DeviceId; // require android.permission.READ_PHONE_STATE for SDK 23 and higher.
-                    myuniqueID = ret;
+                    myuniqueID = telephonyManager.DeviceId; // require android.permission.READ_PHONE_STATE for SDK 23 and higher.
                 }
                 else
                 {
@@ -1172,8 +1165,7 @@ namespace GestAIDMobile.Droid
                 {
                     GestAIDMobile.Droid.webgestaid.Service1 servi = new GestAIDMobile.Droid.webgestaid.Service1();
                     servi.Url = ws.WebService;
-                    string idphone = "";
-                    idphone = getID_android_phone().Result;
+                    string idphone = getID_android_phone().Result;
                     string mastruct = ws.codestruct.TrimEnd();
                     TelConfig maconfig = bd.GetTelConfig();
 

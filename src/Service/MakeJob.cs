@@ -525,7 +525,6 @@ namespace GestAIDMobile.Service
             // this count.
             if (NbPlanningsupp != 0)
             {
-                var notification = new SaveNotifications();
                 if (_bd.GetSaveNotification("planning") == null)
                 {
                     SaveNotifications _notifications = new SaveNotifications();
@@ -751,7 +750,6 @@ namespace GestAIDMobile.Service
         /// </summary>
         public void savenotifmessage(int nbmess)
         {
-            var notification = new SaveNotifications();
             if (_bd.GetSaveNotification("message") == null)
             {
                 SaveNotifications _notifications = new SaveNotifications();
