@@ -434,9 +434,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELPLAIDANT where PLACode = ?";
             var data = this.database.Query<TELPLAIDANT>(sql, placode).FirstOrDefault();
-            object scel = data.ID;
-            string id = scel.ToString();
-            this.database.Delete<TELPLAIDANT>(Int32.Parse(id));
+            this.database.Delete<TELPLAIDANT>(data.ID);
             return 1;
         }
 
@@ -445,9 +443,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELPLAIDE where PLECode = ?";
             var data = this.database.Query<TELPLAIDE>(sql, plecode).FirstOrDefault();
-            object scel = data.ID;
-            string id = scel.ToString();
-            this.database.Delete<TELPLAIDE>(Int32.Parse(id));
+            this.database.Delete<TELPLAIDE>(data.ID);
             return 1;
         }
         /// <summary>
@@ -458,9 +454,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELCONTACT where Plecode = ?";
             var data = this.database.Query<TELCONTACT>(sql, plecode).FirstOrDefault();
-            object scel = data.ID;
-            string id = scel.ToString();
-            this.database.Delete<TELCONTACT>(Int32.Parse(id));
+            this.database.Delete<TELCONTACT>(data.ID);
             return 1;
         }
         public int supprunmotif(string id)
@@ -477,8 +471,7 @@ namespace GestAIDMobile
                 string sql = "select * from TELPLANACTE where IDPLAN = ? and Numacte=?";
                 var data = this.database.Query<TELPLANACTE>(sql, id, code).FirstOrDefault();
 
-                object scel = data.IDPLAACT;
-                this.database.Delete<TELPLANACTE>(scel);
+                this.database.Delete<TELPLANACTE>(data.IDPLAACT);
             }
             catch (Exception e)
             {
@@ -497,9 +490,7 @@ namespace GestAIDMobile
             {
                 string sql = "select * from CLMobiSuiviToDo where placode = ? and plecode =? and tickDatesuivitodo=?";
                 var data = this.database.Query<CLMobiSuiviToDo>(sql, placode, plecode, dateprest.Ticks).FirstOrDefault();
-                int scel = data.ID_NUMAUTO;
-                string id = scel.ToString();
-                this.database.Delete<CLMobiSuiviToDo>(Int32.Parse(id));
+                this.database.Delete<CLMobiSuiviToDo>(data.ID_NUMAUTO);
                 return 1;
             }
             catch (Exception e)
@@ -550,19 +541,18 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELPLANNING where placode = ? and plecode=? and tickdatedeb=?";
             var data = this.database.Query<TELPLANNING>(sql, placode, plecode, dateprest.Ticks).FirstOrDefault();
-            object scel = data.IDPLAN;
-            string id = scel.ToString();
-            this.database.Delete<TELPLANNING>(Int32.Parse(id));
+            int id = data.IDPLAN;
+            this.database.Delete<TELPLANNING>(id);
 
             string sql2 = "select * from TELPLANACTE where IDPLAN = ?";
-            var data2 = this.database.Query<TELPLANACTE>(sql2, Int32.Parse(id));
+            var data2 = this.database.Query<TELPLANACTE>(sql2, id);
             foreach (TELPLANACTE t in data2)
             {
 
                 this.database.Delete<TELPLANACTE>(t.IDPLAACT);
             }
             string sql3 = "select * from CLMobiSuiviToDo where IDPLAN = ?";
-            var data3 = this.database.Query<CLMobiSuiviToDo>(sql3, Int32.Parse(id));
+            var data3 = this.database.Query<CLMobiSuiviToDo>(sql3, id);
             foreach (CLMobiSuiviToDo t in data3)
             {
                 this.database.Delete<CLMobiSuiviToDo>(t.ID_NUMAUTO);
@@ -778,9 +768,7 @@ namespace GestAIDMobile
         {
             string sql = "select * from TELACTE where Actecode = ?";
             var data = this.database.Query<TELACTE>(sql, actecode).FirstOrDefault();
-            object scel = data.ID;
-            int id = Int32.Parse(scel.ToString());
-            this.database.Delete<TELACTE>(id);
+            this.database.Delete<TELACTE>(data.ID);
             return 1;
         }
 

@@ -310,7 +310,7 @@ namespace GestAIDMobile.Droid
                     if (tc.DelaiSynchro.ToString() != "")
                     {
                     // Example: DelaiSynchro 15 gives 15 minutes, so TotalMilliseconds is 900000.
-                    TimeSpan value = new TimeSpan(0, Int32.Parse(tc.DelaiSynchro.ToString()), 0);
+                    TimeSpan value = new TimeSpan(0, tc.DelaiSynchro, 0);
 
                          // First trigger time 0 is in the past, so the first run happens right
                          // away.
