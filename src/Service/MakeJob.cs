@@ -57,10 +57,10 @@ namespace GestAIDMobile.Service
         /// </summary>
         public  void GetClient()
         {
-            var readClient = _webService.Getclient(_bd.gettelws().codestruct, _imei);
+            var retour = _webService.Getclient(_bd.gettelws().codestruct, _imei);
             // Splitting on '\r' leaves the '\n' of a CRLF pair at the start of the next row, which
             // is why each field strips "\n".
-            var table = readClient.Split('\r');
+            var table = retour.Split('\r');
             foreach (var plaid in table)
             {
                 var row = plaid.Split('\t');
@@ -142,8 +142,8 @@ namespace GestAIDMobile.Service
         public void GetActes()
         {
            
-            var readClient = _webService.Getactes2(_bd.gettelws().codestruct, _imei,_codeAidant);
-            var table = readClient.Split('\r');
+            var retour = _webService.Getactes2(_bd.gettelws().codestruct, _imei,_codeAidant);
+            var table = retour.Split('\r');
             foreach (var acte in table)
             {
                 var row = acte.Split('\t');
@@ -190,8 +190,8 @@ namespace GestAIDMobile.Service
         public void GetSalarie()
         {
             
-            var readClient = _webService.Getsalarie(_bd.gettelws().codestruct, _imei);
-            var table = readClient.Split('\r');
+            var retour = _webService.Getsalarie(_bd.gettelws().codestruct, _imei);
+            var table = retour.Split('\r');
             foreach (var acte in table)
             {
                 var row = acte.Split('\t');
@@ -305,8 +305,8 @@ namespace GestAIDMobile.Service
         /// </summary>
         public void GetContact()
         {
-            var readClient = _webService.Getcontact(_bd.gettelws().codestruct, _imei, _codeAidant);
-            var table = readClient.Split('\r');
+            var retour = _webService.Getcontact(_bd.gettelws().codestruct, _imei, _codeAidant);
+            var table = retour.Split('\r');
             foreach (var acte in table)
             {
                 var row = acte.Split('\t');
@@ -350,8 +350,8 @@ namespace GestAIDMobile.Service
         public void GetMotif()
         {
             
-            var readClient = _webService.Getsmotifs2(_bd.gettelws().codestruct, _imei,_codeAidant);
-            var table = readClient.Split('\r');
+            var retour = _webService.Getsmotifs2(_bd.gettelws().codestruct, _imei,_codeAidant);
+            var table = retour.Split('\r');
             foreach (var acte in table)
             {
                 var row = acte.Split('\t');
@@ -390,8 +390,8 @@ namespace GestAIDMobile.Service
         public void GetFicheTechnique(string client)
         {
     
-            var readClient = _webService.Myplanfmissionmodal(_bd.gettelws().codestruct, _imei, _codeAidant,client);
-            var table = readClient.Split('\r');
+            var retour = _webService.Myplanfmissionmodal(_bd.gettelws().codestruct, _imei, _codeAidant,client);
+            var table = retour.Split('\r');
             foreach (var acte in table)
             {
                 var row = acte.Split('\t');
@@ -433,8 +433,8 @@ namespace GestAIDMobile.Service
         public void GetPlanMission()
         {
 
-            var readClient = _webService.Myplanfmission(_bd.gettelws().codestruct, _imei, _codeAidant);
-            var table = readClient.Split('\r');
+            var retour = _webService.Myplanfmission(_bd.gettelws().codestruct, _imei, _codeAidant);
+            var table = retour.Split('\r');
             foreach (var acte in table)
             {
                 var row = acte.Split('\t');
@@ -475,8 +475,8 @@ namespace GestAIDMobile.Service
         /// </summary>
         public void GetPlanning()
         {
-            var readClient = _webService.Myplansuppr(_bd.gettelws().codestruct, _imei, _codeAidant);
-            var table = readClient.Split('\r');
+            var retour = _webService.Myplansuppr(_bd.gettelws().codestruct, _imei, _codeAidant);
+            var table = retour.Split('\r');
             int NbPlanningsupp = 0;
             bool sonne = false;
             foreach (var plan in table)
@@ -539,8 +539,8 @@ namespace GestAIDMobile.Service
                 }
             }
             
-            var readClient1 = _webService.Myplan(_bd.gettelws().codestruct, _imei, _codeAidant);
-            var table1 = readClient1.Split('\r');
+            var retourplan = _webService.Myplan(_bd.gettelws().codestruct, _imei, _codeAidant);
+            var table1 = retourplan.Split('\r');
             foreach (var plan in table1)
             {
                 var row = plan.Split('\t');
@@ -592,8 +592,8 @@ namespace GestAIDMobile.Service
         /// </summary>
         public void GetPlanningTache()
         {
-            var readClient = _webService.Myplanact(_bd.gettelws().codestruct, _imei,_codeAidant);
-            var table = readClient.Split('\r');
+            var retour = _webService.Myplanact(_bd.gettelws().codestruct, _imei,_codeAidant);
+            var table = retour.Split('\r');
             foreach (var plan in table)
             {
                 var row = plan.Split('\t');
@@ -716,8 +716,8 @@ namespace GestAIDMobile.Service
         {
             if (_codeAidant == null)
             { SetCodeAidant(); }
-            var readClient = _webService.Getmessage2(_bd.gettelws().codestruct, _imei, _codeAidant);
-            var table = readClient.Split('\r');
+            var retour = _webService.Getmessage2(_bd.gettelws().codestruct, _imei, _codeAidant);
+            var table = retour.Split('\r');
             int NbMessages = 0;
             foreach (var acte in table)
             {
