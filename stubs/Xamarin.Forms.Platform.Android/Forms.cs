@@ -49,7 +49,7 @@ namespace Xamarin.Forms
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(new Size(100, 20));
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => Task.FromResult<Stream>(null);
         public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
-        public void OpenUriAction(Uri uri) => DeviceScreen.Print("[uri] " + uri);
+        public void OpenUriAction(Uri uri) => DeviceScreen.Print("[uri] " + uri.AbsoluteUri);
         public void QuitApplication() { }
 
         public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
